@@ -1,0 +1,108 @@
+/// <summary>
+/// Info pane for the selected plot. Shows up to three stat rows (income, eco, happy) and packs the
+/// visible ones into slots 1, 2 and 3 from the top, so no row leaves a gap.
+/// </summary>
+public class UISelectStats : UnityEngine.MonoBehaviour {
+    public UnityEngine.Vector3 activePos;
+    public UnityEngine.Vector3 inactivePos;
+    public UnityEngine.Vector3 iconPos1;
+    public UnityEngine.Vector3 iconPos2;
+    public UnityEngine.Vector3 iconPos3;
+    public UnityEngine.Vector3 textPos1;
+    public UnityEngine.Vector3 textPos2;
+    public UnityEngine.Vector3 textPos3;
+    public OBLEVIOText textName;
+    public OBLEVIOAnimatedSprite iconIncome;
+    public OBLEVIOAnimatedSprite iconEco;
+    public OBLEVIOAnimatedSprite iconHappy;
+    public OBLEVIOText textIncome;
+    public OBLEVIOText textEco;
+    public OBLEVIOText textHappy;
+    private LevelManager levelManager;
+    public UISelectStats() {
+    }
+    private void Start() {
+        this.levelManager = Global.levelManager;
+    }
+    public void hidePane() {
+        base.transform.position = this.inactivePos;
+    }
+    public void updatePane(Plot selectedPlot) {
+        // A null plot leaves the pane exactly where it is; it does not hide it. Call hidePane for
+        // that.
+        if (selectedPlot == null) {
+            return;
+        }
+        base.transform.position = this.activePos;
+        // flag records that the income row is shown and flag2 that the eco row is shown. The later
+        // rows read them to pick their slot.
+        bool flag = false;
+        bool flag2 = false;
+        JobPrefab jobPrefabScript = selectedPlot.getJobPrefabScript();
+        this.textName.setText(jobPrefabScript.nameText);
+        if (jobPrefabScript.usesIncome) {
+            flag = true;
+            this.iconIncome.renderer.enabled = true;
+            this.textIncome.renderer.enabled = true;
+            int finalIncome = jobPrefabScript.getFinalIncome();
+            this.textIncome.setText(finalIncome);
+        } else {
+            this.iconIncome.renderer.enabled = false;
+            this.textIncome.renderer.enabled = false;
+        }
+        // Eco only appears when the level has eco switched on and the building uses it.
+        if (this.levelManager.isEcoActive && jobPrefabScript.usesEco) {
+            flag2 = true;
+            this.iconEco.renderer.enabled = true;
+            this.textEco.renderer.enabled = true;
+            int finalEco = jobPrefabScript.getFinalEco();
+            this.textEco.setText(finalEco);
+            // Frame 1 is the negative icon and frame 0 covers zero and positive values.
+            if (finalEco < 0) {
+                this.iconEco.setFrame(1);
+            } else {
+                this.iconEco.setFrame(0);
+            }
+            // Eco takes slot 1 when income is hidden, otherwise slot 2.
+            if (!flag) {
+                this.iconEco.transform.localPosition = this.iconPos1;
+                this.textEco.transform.localPosition = this.textPos1;
+            } else {
+                this.iconEco.transform.localPosition = this.iconPos2;
+                this.textEco.transform.localPosition = this.textPos2;
+            }
+        } else {
+            this.iconEco.renderer.enabled = false;
+            this.textEco.renderer.enabled = false;
+        }
+        if (this.levelManager.isHappyActive && jobPrefabScript.usesHappy) {
+            this.iconHappy.renderer.enabled = true;
+            this.textHappy.renderer.enabled = true;
+            int finalHappy = jobPrefabScript.getFinalHappy();
+            this.textHappy.setText(finalHappy);
+            if (finalHappy < 0) {
+                this.iconHappy.setFrame(1);
+            } else {
+                this.iconHappy.setFrame(0);
+            }
+            // Happy defaults to slot 3. It moves up one slot for each hidden row above it. For
+            // example, with income shown and eco hidden it lands in slot 2.
+            UnityEngine.Vector3 localPosition = this.iconPos3;
+            UnityEngine.Vector3 localPosition2 = this.textPos3;
+            if (!flag2) {
+                if (!flag) {
+                    localPosition = this.iconPos1;
+                    localPosition2 = this.textPos1;
+                } else {
+                    localPosition = this.iconPos2;
+                    localPosition2 = this.textPos2;
+                }
+            }
+            this.iconHappy.transform.localPosition = localPosition;
+            this.textHappy.transform.localPosition = localPosition2;
+        } else {
+            this.iconHappy.renderer.enabled = false;
+            this.textHappy.renderer.enabled = false;
+        }
+    }
+}
