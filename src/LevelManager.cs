@@ -142,7 +142,7 @@ public class LevelManager : MonoBehaviour
 	{
 		// Easy difficulty gives 40% more days for every medal, e.g. a 10-day gold target becomes
 		// 14. This scales the serialized fields in place, so a second call would scale them again.
-		if(Global.profileManager.getDataDifficulty(Global.profileManager.getActiveProfileIndex()) == DifficultyType.easy)
+		if(Global.profileManager.getDataDifficulty(Global.profileManager.getActiveProfileIndex()) == OBLEVIOProfileFieldDifficulty.easy)
 		{
 			targetDaysGold = Mathf.RoundToInt(targetDaysGold * 1.4f);
 			targetDaysSilver = Mathf.RoundToInt(targetDaysSilver * 1.4f);

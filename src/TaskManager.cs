@@ -495,7 +495,7 @@ public class TaskManager : MonoBehaviour
 		int reqAmount = Convert.ToInt16(tempArgs[0].argument);
 		bool taskDone = false;
 		int localTotal = 0;
-		int reqElementType = (int) PlotElementType.leeTreeWithBug;
+		int reqElementType = (int) PlotElementType.bear;
 		
 		animalJobs[] tempArray = 
 			(animalJobs[])sceneElementScripts[reqElementType].ToArray(typeof(animalJobs));
@@ -508,7 +508,7 @@ public class TaskManager : MonoBehaviour
 			}
 		}
 		
-		reqElementType = (int) PlotElementType.leeTreeWithLion;
+		reqElementType = (int) PlotElementType.ape;
 		
 		tempArray = 
 			(animalJobs[])sceneElementScripts[reqElementType].ToArray(typeof(animalJobs));
@@ -521,7 +521,7 @@ public class TaskManager : MonoBehaviour
 			}
 		}
 		
- 		reqElementType = (int) PlotElementType.leeTreeWithSeeds;
+ 		reqElementType = (int) PlotElementType.elephant;
 		
 		tempArray = 
 			(animalJobs[])sceneElementScripts[reqElementType].ToArray(typeof(animalJobs));
@@ -550,7 +550,7 @@ public class TaskManager : MonoBehaviour
 		int reqAmount = Convert.ToInt16(tempArgs[0].argument);
 		bool taskDone = false;
 		int localTotal = 0;
-		int reqElementType = (int) PlotElementType.treasureDig;
+		int reqElementType = (int) PlotElementType.treasure;
 		
 		treasureJobs[] tempArray = 
 			(treasureJobs[])sceneElementScripts[reqElementType].ToArray(typeof(treasureJobs));
@@ -944,7 +944,7 @@ public class TaskManager : MonoBehaviour
 	{
 		bool taskDone = false;
 		
-		int reqElementType = (int) PlotElementType.shamanChest;
+		int reqElementType = (int) PlotElementType.shamanCaptured;
 		
 		shamanCapturedJobs[] tempArray = 
 			(shamanCapturedJobs[])sceneElementScripts[reqElementType].ToArray(typeof(shamanCapturedJobs));
@@ -964,7 +964,7 @@ public class TaskManager : MonoBehaviour
 	{
 		bool taskDone = false;
 		
-		int reqElementType = (int) PlotElementType.shamanHut;
+		int reqElementType = (int) PlotElementType.shaman;
 		
 		shamanJobs[] tempArray = 
 			(shamanJobs[])sceneElementScripts[reqElementType].ToArray(typeof(shamanJobs));
@@ -1081,9 +1081,22 @@ public class TaskManager : MonoBehaviour
 		int reqAmount = Convert.ToInt16(tempArgs[0].argument);
 		bool taskDone = false;
 		int localTotal = 0;
-		int reqElementType = (int) PlotElementType.mine;
+		int reqElementType = (int) PlotElementType.mineDown;
 	
 		mineJobs[] tempArray = 
+			(mineJobs[])sceneElementScripts[reqElementType].ToArray(typeof(mineJobs));
+	
+		for(int i = 0; i < tempArray.Length; i++)
+		{
+			if(!tempArray[i].isBroken)
+			{		
+				localTotal += 1;
+			}
+		}				
+		
+		reqElementType = (int) PlotElementType.mineLarge;
+		
+		tempArray = 
 			(mineJobs[])sceneElementScripts[reqElementType].ToArray(typeof(mineJobs));
 	
 		for(int i = 0; i < tempArray.Length; i++)
@@ -1157,7 +1170,7 @@ public class TaskManager : MonoBehaviour
 	{
 		bool taskDone = false;
 		
-		int reqElementType = (int) PlotElementType.traderCabin;
+		int reqElementType = (int) PlotElementType.trader;
 		
 		traderJobs[] tempArray = 
 			(traderJobs[])sceneElementScripts[reqElementType].ToArray(typeof(traderJobs));
@@ -1194,7 +1207,7 @@ public class TaskManager : MonoBehaviour
 	{
 		bool taskDone = false;
 		
-		int reqElementType = (int) PlotElementType.caveEntranceClear;
+		int reqElementType = (int) PlotElementType.caveEntrance;
 		
 		debrisProgressiveJobs[] tempArray = 
 			(debrisProgressiveJobs[])sceneElementScripts[reqElementType].ToArray(typeof(debrisProgressiveJobs));

@@ -171,7 +171,7 @@ public class TutorialPanel : MonoBehaviour
 
     public void OnInputClicked()
     {
-        if (advanceType == TutorialAdvance.clicked)
+        if (advanceType == TutorialAdvance.click)
         {
             tutorialManager.advanceToNextPanel();
         }

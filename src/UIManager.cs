@@ -280,10 +280,10 @@ public class UIManager : MonoBehaviour
 		
 		float playDelay = 0.3f;
 		
-		// On easyy only the gold medal plays, at the first slot, regardless of the time medal
+		// On easy only the gold medal plays, at the first slot, regardless of the time medal
 		// earned.
-		if(Global.profileManager.getDataDifficulty(Global.profileManager.getActiveProfileIndex()) == Difficulty.easyy)
-		{//easyy is different we just need a replay sequence
+		if(Global.profileManager.getDataDifficulty(Global.profileManager.getActiveProfileIndex()) == OBLEVIOProfileFieldDifficulty.easy)
+		{//easy is different we just need a replay sequence
 			medalMoveGold.Invoke("Play",time0);
 			
 			Invoke("playGoldAudio",time0);

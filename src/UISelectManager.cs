@@ -1,58 +1,6 @@
 using UnityEngine;
 
 /// <summary>
-/// This is the kind of UI currently open. none (-1) means nothing is shown, which is the state
-/// every close leaves behind.
-/// </summary>
-public enum UISelectPaneType
-{
-	none = -1,
-	empty = 0,
-	emptyMini,
-	office,
-	parking,
-	housing,
-	buildings,
-	house,
-	factory,
-	greenhouse,
-	hotDog,
-	tennis,
-	playground,
-	blocked,
-	progress,
-	encounter,
-	leeTree1,
-	leeTree2,
-	huntersLodge,
-	animal,
-	repair,
-	bridge,
-	debris,
-	treasure,
-	mine,
-	clock,
-	repairClock,
-	clockQuest1,
-	clockQuest2,
-	shaman,
-	shamanCaptured,
-	trader,
-	ecoEnhancement,
-	coconutHut,
-	waterPump,
-	pumpkin,
-	weightedTile,
-	geyser,
-	dam,
-	well,
-	caveEntranceEarthquake,
-	caveEntrance,
-	debrisLarge,
-	progressiveDebris,
-}
-
-/// <summary>
 /// This class shows the context buttons and panes for the selected plot. It owns the current button
 /// array, the progress panes and the blocked panes, and closes the old set before opening a new
 /// one.

@@ -280,7 +280,7 @@ public class animalJobs : JobPrefab {
         // OBLEVIOFadeEffect component.
         jobDoneFadeEffect = (OBLEVIOFadeEffect)showAnim.GetComponent(typeof(OBLEVIOFadeEffect));
         animActive = showAnim;
-        showAnim.Play();
+        showAnim.Play(0);
     }
 
     public void setScareAnim() {
@@ -315,7 +315,7 @@ public class animalJobs : JobPrefab {
         }
 
         animActive = showAnim;
-        showAnim.Play();
+        showAnim.Play(0);
     }
 
     public void setScareCycle(AgentJobSide useSide) {
@@ -343,6 +343,6 @@ public class animalJobs : JobPrefab {
 
         jobDoneFadeEffect = (OBLEVIOFadeEffect)showAnim.GetComponent(typeof(OBLEVIOFadeEffect));
         animActive = showAnim;
-        showAnim.Play();
+        showAnim.Play(0);
     }
 }

@@ -119,8 +119,8 @@ public class mineJobs : JobPrefab
 		controllingPlot.elementType = elementType;
 		
 		// vars for better working & code readability
-		JobTransform thisJobTransform = jobTransforms[0];
-		JobPoint[] theseJobPoints = thisJobTransform.jobPoints;
+		AgentJobSideTransform thisJobTransform = jobTransforms[0];
+		AgentJobTransformPoint[] theseJobPoints = thisJobTransform.jobPoints;
 		
 		// Set my job points
 		for (int i = 0; i < theseJobPoints.Length; ++i) {
@@ -145,8 +145,8 @@ public class mineJobs : JobPrefab
 		damagedSprite.renderer.enabled = true;
 
 		// vars for better working & code readability
-		JobTransform thisJobTransform = jobTransforms[0];
-		JobPoint[] theseJobPoints = thisJobTransform.jobPoints;
+		AgentJobSideTransform thisJobTransform = jobTransforms[0];
+		AgentJobTransformPoint[] theseJobPoints = thisJobTransform.jobPoints;
 		
 		// Set my job points
 		for (int i = 0; i < theseJobPoints.Length; ++i) {
@@ -203,8 +203,8 @@ public class mineJobs : JobPrefab
 		uiFunction = "openMiningBtns";
 
 		// vars for better working & code readability
-		JobTransform thisJobTransform = jobTransforms[0];
-		JobPoint[] theseJobPoints = thisJobTransform.jobPoints;
+		AgentJobSideTransform thisJobTransform = jobTransforms[0];
+		AgentJobTransformPoint[] theseJobPoints = thisJobTransform.jobPoints;
 		
 		// Set my job points
 		for (int i = 0; i < theseJobPoints.Length; ++i) {
