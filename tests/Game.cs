@@ -24,8 +24,31 @@ public static class Game
 		Global.levelManager = null;
 		Global.profileDeleted = false;
 		Boot.create(data ?? dataPath, persistentPath);
+		Scenes.register();
 		Assert.True(Host.RunUntil(delegate() { return Host.levelsLoaded.Contains("splash"); }, 50));
 		return persistentPath;
+	}
+
+	/// <summary>Runs frames until the level is loaded and its loader has sent OnLoadedSceneStart.</summary>
+	public static void runUntilLoaded(string levelName)
+	{
+		Assert.True(Host.RunUntil(delegate() { return Application.loadedLevelName == levelName; }, 2000), "never loaded " + levelName);
+		Host.RunFrames(2);
+	}
+
+	public static void clickButton(string function)
+	{
+		click(Scenes.objects[function]);
+	}
+
+	public static string text(string name)
+	{
+		return Scenes.objects[name].GetComponent<TextMesh>().text;
+	}
+
+	public static bool isOpen(string dialogName)
+	{
+		return Scenes.objects[dialogName].transform.position.y == 0f;
 	}
 
 	public static void pointAt(Vector3 worldPosition)

@@ -656,6 +656,44 @@ namespace UnityEngine
 			return clone;
 		}
 
+		static bool isSerialized(FieldInfo field)
+		{
+			return (field.IsPublic || field.IsDefined(typeof(SerializeField), true)) && !field.IsNotSerialized && !field.IsInitOnly && !field.IsLiteral;
+		}
+
+		/// <summary>
+		/// As a scene's objects come loaded: serialized fields left null get the engine's defaults,
+		/// empty arrays and strings and new [Serializable] objects.
+		/// </summary>
+		internal static void setSerializedDefaults(object target, Type type, int depth)
+		{
+			for(Type walk = type; walk != null && !isEngineType(walk) && walk != typeof(object); walk = walk.BaseType)
+			{
+				foreach(FieldInfo field in walk.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					if(!isSerialized(field) || field.GetValue(target) != null)
+					{
+						continue;
+					}
+					Type fieldType = field.FieldType;
+					if(fieldType == typeof(string))
+					{
+						field.SetValue(target, string.Empty);
+					}
+					else if(fieldType.IsArray)
+					{
+						field.SetValue(target, Array.CreateInstance(fieldType.GetElementType(), 0));
+					}
+					else if(depth < 7 && fieldType.IsClass && fieldType.IsDefined(typeof(SerializableAttribute), false) && !typeof(Object).IsAssignableFrom(fieldType) && fieldType.GetConstructor(Type.EmptyTypes) != null)
+					{
+						object value = Activator.CreateInstance(fieldType);
+						setSerializedDefaults(value, fieldType, depth + 1);
+						field.SetValue(target, value);
+					}
+				}
+			}
+		}
+
 		static bool isEngineType(Type type)
 		{
 			return type.Assembly == typeof(Host).Assembly;
@@ -667,8 +705,8 @@ namespace UnityEngine
 			{
 				foreach(FieldInfo field in walk.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					bool serialized = (isEngineType(walk) || field.IsPublic || field.IsDefined(typeof(SerializeField), true)) && !field.IsNotSerialized;
-					if(!serialized || field.IsInitOnly || field.IsLiteral)
+					bool serialized = isEngineType(walk) ? !field.IsNotSerialized && !field.IsInitOnly : isSerialized(field);
+					if(!serialized)
 					{
 						continue;
 					}

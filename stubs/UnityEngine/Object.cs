@@ -183,6 +183,7 @@ namespace UnityEngine
 				}
 			}
 			Component component = (Component)Activator.CreateInstance(type, true);
+			Host.setSerializedDefaults(component, type, 0);
 			component.owner = this;
 			components.Add(component);
 			Host.componentAdded(component);
