@@ -12,6 +12,7 @@ public static class Program
 	{
 		string dataPath = Path.Combine(AppContext.BaseDirectory, "Data");
 		string persistentPath = args.Length > 0 ? args[0] : Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".oblevio");
+		Host.Reset();
 		Boot.create(dataPath, persistentPath);
 		bool reachedSplash = Host.RunUntil(delegate() { return Host.levelsLoaded.Contains("splash"); }, 100);
 		Console.WriteLine("data: " + dataPath);

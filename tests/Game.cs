@@ -17,12 +17,20 @@ public static class Game
 		return folder;
 	}
 
-	/// <summary>Boots on a fresh save folder (or the one given) and runs frames until "splash" is asked for.</summary>
-	public static string boot(string persistentPath = null, string data = null)
+	/// <summary>
+	/// Boots on a fresh save folder (or the one given) and runs frames until "splash" is asked for;
+	/// setup changes the engine (desktop size, platform) before the boot objects wake.
+	/// </summary>
+	public static string boot(string persistentPath = null, string data = null, Action setup = null)
 	{
 		persistentPath = persistentPath ?? newFolder();
 		Global.levelManager = null;
 		Global.profileDeleted = false;
+		Host.Reset();
+		if(setup != null)
+		{
+			setup();
+		}
 		Boot.create(data ?? dataPath, persistentPath);
 		Scenes.register();
 		Assert.True(Host.RunUntil(delegate() { return Host.levelsLoaded.Contains("splash"); }, 50));
@@ -34,6 +42,32 @@ public static class Game
 	{
 		Assert.True(Host.RunUntil(delegate() { return Application.loadedLevelName == levelName; }, 2000), "never loaded " + levelName);
 		Host.RunFrames(2);
+	}
+
+	/// <summary>Presses on the object, moves the mouse to a world position, and lets go there.</summary>
+	public static void drag(GameObject target, Vector3 toWorldPosition)
+	{
+		pointAt(target.transform.position);
+		Input.SetButton("Input1", true);
+		Host.RunFrame();
+		pointAt(toWorldPosition);
+		Host.RunFrame();
+		Input.SetButton("Input1", false);
+		Host.RunFrame();
+	}
+
+	/// <summary>A copy of the data folder with config.txt line 2 set to the language and its text file.</summary>
+	public static string dataWithLanguage(string language, string[] textLines)
+	{
+		string data = newFolder();
+		File.Copy(Path.Combine(dataPath, "gameTextEN.txt"), Path.Combine(data, "gameTextEN.txt"));
+		File.WriteAllLines(Path.Combine(data, "config.txt"), new string[] { "cheats off", language, string.Empty });
+		string[] file = new string[textLines.Length + 2];
+		file[0] = language + " test text";
+		file[1] = textLines.Length.ToString();
+		textLines.CopyTo(file, 2);
+		File.WriteAllLines(Path.Combine(data, "gameText" + language + ".txt"), file);
+		return data;
 	}
 
 	public static void clickButton(string function)

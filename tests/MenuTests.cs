@@ -4,9 +4,9 @@ using Xunit;
 
 public class MenuTests
 {
-	public static string toMainMenu(string saves = null)
+	public static string toMainMenu(string saves = null, System.Action setup = null, string data = null)
 	{
-		saves = Game.boot(saves);
+		saves = Game.boot(saves, data, setup);
 		Game.runUntilLoaded("splash");
 		for(int i = 0; i < 3; i++)
 		{
