@@ -8,11 +8,17 @@ using UnityEngine;
 public static class Scenes
 {
 	public static Dictionary<string, GameObject> objects = new Dictionary<string, GameObject>();
-	static int buttonSlot;
+	public static int buttonSlot;
 
+	/// <summary>Adds a component and points any sound transmitter on the object at its audio source.</summary>
 	public static T add<T>(GameObject go) where T : Component
 	{
-		T component = Boot.add<T>(go);
+		return (T)add(go, typeof(T));
+	}
+
+	public static Component add(GameObject go, System.Type type)
+	{
+		Component component = go.AddComponent(type);
 		foreach(OBLEVIOAudioTransmitter transmitter in go.transform.GetComponents<OBLEVIOAudioTransmitter>())
 		{
 			Boot.set(transmitter, "audioTrack", go.GetComponent<AudioSource>());
@@ -72,6 +78,7 @@ public static class Scenes
 		Host.RegisterScene("splash", splash);
 		Host.RegisterScene("mainMenu", mainMenu);
 		Host.RegisterScene("mainMenuCE", mainMenu);
+		Levels.reset();
 	}
 
 	public static Texture2D[] textures(int count)
@@ -183,7 +190,7 @@ public static class Scenes
 		return profiles;
 	}
 
-	static DialogOptions optionsDialog()
+	public static DialogOptions optionsDialog()
 	{
 		GameObject dialogObj = dialog("OptionsDialog", -2f);
 		DialogOptions options = add<DialogOptions>(dialogObj);
