@@ -367,6 +367,7 @@ public class LevelManager : MonoBehaviour
 		if(uiManager.mapFound)
 		{
 			profileManager.setDataBool(usedProfile, "mapsFound", uiManager.mapFoundIndex, true);
+			Global.trophyManager.setTreasureTrophyAchievement();
 		}
 		
 		/*Set the level progress for this play & save*/

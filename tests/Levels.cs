@@ -158,7 +158,7 @@ public static class Levels
 					{
 						Scenes.add<TextMesh>(created);
 					}
-					Component component = Scenes.add(created, fieldType);
+					Component component = created.GetComponent(fieldType) ?? Scenes.add(created, fieldType);
 					if(component is OBLEVIOText)
 					{
 						((OBLEVIOText)component).textString = string.Empty;

@@ -61,8 +61,10 @@ public static class Scenes
 
 	public static OBLEVIOText text(GameObject parent, string name)
 	{
-		OBLEVIOText text = Boot.text(parent, name, string.Empty);
-		objects[name] = text.gameObject;
+		GameObject go = obj(parent, name, Vector3.zero);
+		add<TextMesh>(go);
+		OBLEVIOText text = add<OBLEVIOText>(go);
+		text.textString = string.Empty;
 		return text;
 	}
 
@@ -79,6 +81,7 @@ public static class Scenes
 		Host.RegisterScene("mainMenu", mainMenu);
 		Host.RegisterScene("mainMenuCE", mainMenu);
 		Levels.reset();
+		MapScenes.register();
 	}
 
 	public static Texture2D[] textures(int count)

@@ -1,0 +1,154 @@
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+public class MapTests
+{
+	/// <summary>Boots with a saved profile (past its first tutorial, then as edit leaves it) and opens the map.</summary>
+	public static string openMap(System.Action<OBLEVIOProfileManager, int> edit = null)
+	{
+		string saves = Game.boot();
+		OBLEVIOProfileManager profiles = Global.profileManager;
+		int profile = profiles.createNewProfile("Sam", OBLEVIOProfileFieldDifficulty.easy);
+		profiles.setActiveProfile(profile);
+		profiles.setDataBool(profile, "runInitialTut", 0, false);
+		if(edit != null)
+		{
+			edit(profiles, profile);
+		}
+		profiles.saveActiveProfile();
+		Global.mainCtrl.openLevelMap();
+		Game.runUntilLoaded("levelMap");
+		return saves;
+	}
+
+	static int frame(LevelMapLvlBtn btn)
+	{
+		return btn.btnSprite.getFrame();
+	}
+
+	[Fact]
+	public void mapShowsLocksAndMedalsFromTheProfileAndPlayOpensTheChosenLevel()
+	{
+		openMap(delegate(OBLEVIOProfileManager profiles, int profile)
+		{
+			profiles.setDataInt(profile, "levelProgress", 0, 5);
+			profiles.setDataInt(profile, "activeLevel", 0, 6);
+			profiles.setDataInt(profile, "levelsTimeData", 0, 3);
+			profiles.setDataInt(profile, "levelsTimeData", 1, 1);
+		});
+		LevelMapLvlBtn[] btns = MapScenes.levelBtns;
+
+		Assert.Equal(new int[] { 4, 2, 1, 1, 1, 1, 0 }, System.Array.ConvertAll(btns[0..7], frame));
+		Assert.False(btns[6].inputCollider.gameObject.activeSelf);
+		Assert.True(btns[4].mapPieceIcon.renderer.enabled);
+		Assert.Equal("Progress 5/40", Game.text("ProgressText"));
+		Assert.Equal("Sam - Easy", Game.text("MapProfileText"));
+		Assert.Equal("level06", MapScenes.map.getActiveLevelName());
+
+		Game.click(btns[2].gameObject);
+		Assert.Equal(3, MapScenes.map.getActiveLevelNumber());
+		Game.clickButton("OnBtnPlay");
+
+		Assert.Contains("level03", Host.levelsLoaded);
+		Assert.Contains("+levelUI", Host.levelsLoaded);
+	}
+
+	[Theory]
+	[InlineData("none", "drain")]
+	[InlineData("clean", "clean")]
+	[InlineData("drain", "drain")]
+	public void lakeLevelsShowOnlyTheRouteOfTheDecision(string decision, string shownRoute)
+	{
+		openMap(delegate(OBLEVIOProfileManager profiles, int profile) { profiles.setDataString(profile, "lakeDecision", 0, decision); });
+
+		foreach(LevelMapLvlBtn btn in MapScenes.levelBtns)
+		{
+			if(btn.levelNumber >= 19 && btn.levelNumber <= 22)
+			{
+				Assert.Equal(btn.lakeDecision == shownRoute, btn.gameObject.activeSelf);
+			}
+		}
+	}
+
+	[Fact]
+	public void solvedMapsShowTheirSecretLevelAndOneRevealPlaysPerVisit()
+	{
+		string saves = openMap(delegate(OBLEVIOProfileManager profiles, int profile)
+		{
+			profiles.setDataBool(profile, "puzzlesComplete", new bool[] { false, true, true, false });
+			profiles.setDataBool(profile, "secretLevelsReveal", new bool[] { false, true, true, false });
+		});
+
+		Assert.Equal(new bool[] { false, true, true, false }, System.Array.ConvertAll(MapScenes.secretBtns, delegate(LevelMapLvlBtn btn) { return btn.gameObject.activeSelf; }));
+		Assert.Contains("secretLevelsReveal\tbool\tFalse False True False", File.ReadAllLines(Path.Combine(saves, "profile0.txt")));
+		Assert.Equal(new Vector3(0f, 40f, -9f), MapScenes.map.secretLvl2TutManager.panels[0].transform.position);
+		Assert.Equal(new Vector3(0f, 0f, -9f), MapScenes.map.secretLvl1TutManager.panels[0].transform.position);
+
+		Global.mainCtrl.openLevelMap();
+		Game.runUntilLoaded("levelMap");
+		Assert.Contains("secretLevelsReveal\tbool\tFalse False False False", File.ReadAllLines(Path.Combine(saves, "profile0.txt")));
+	}
+
+	[Fact]
+	public void draggingTheMapScrollsItWithinItsBounds()
+	{
+		openMap();
+		Transform mapTransform = MapScenes.map.transform;
+		Vector3 start = mapTransform.position;
+
+		Game.pointAt(new Vector3(0f, 0f, 0f));
+		Input.SetButton("Input1", true);
+		Host.RunFrame();
+		Game.pointAt(new Vector3(-1f, 0f, 0f));
+		Host.RunFrame();
+		Game.pointAt(new Vector3(-4f, 1f, 0f));
+		Host.RunFrame();
+		Assert.Equal(start.x - 3f, mapTransform.position.x, 3);
+		Assert.Equal(start.y + 1f, mapTransform.position.y, 3);
+		Game.pointAt(new Vector3(-12f, -9f, 0f));
+		Host.RunFrame();
+		Input.SetButton("Input1", false);
+		Host.RunFrames(60);
+
+		Assert.Equal(new Vector3(10f, -5f, 0f), start);
+		Assert.Equal(-1f, mapTransform.position.x, 3);
+		Assert.Equal(-5f, mapTransform.position.y, 3);
+	}
+
+	[Fact]
+	public void mapsDialogOpensAFoundMapsPuzzleAndHidesASolvedOne()
+	{
+		openMap(delegate(OBLEVIOProfileManager profiles, int profile)
+		{
+			profiles.setDataBool(profile, "mapsFound", new bool[] { true, true, false, false });
+			profiles.setDataBool(profile, "puzzlesComplete", new bool[] { false, true, false, false });
+		});
+		MapsDialog dialog = (MapsDialog)Object.FindObjectOfType(typeof(MapsDialog));
+
+		Assert.False(dialog.map1LockIcon.activeSelf);
+		Assert.True(dialog.map3LockIcon.activeSelf);
+		Assert.False(Scenes.objects["Map2Holder"]);
+		Assert.True(dialog.map2CheckBox.renderer.enabled);
+		Game.clickButton("OnBtnMaps");
+		Assert.True(Game.isOpen("MapsDialog"));
+		Game.clickButton("OnSolveMap1Btn");
+
+		Assert.Contains("puzzleHotSprings", Host.levelsLoaded);
+	}
+
+	[Fact]
+	public void initialAndEndTutorialsStartWhenTheirFlagsSay()
+	{
+		string saves = openMap(delegate(OBLEVIOProfileManager profiles, int profile) { profiles.setDataBool(profile, "runInitialTut", 0, true); });
+		Assert.Contains("runIntroCutscene\tbool\tFalse", File.ReadAllLines(Path.Combine(saves, "profile0.txt")));
+		Assert.False(MapScenes.map.scrollInput.getCollider().enabled);
+		Host.RunSeconds(1f);
+		Game.click(MapScenes.map.initialTutManager.gameObject);
+		Assert.Contains("runInitialTut\tbool\tFalse", File.ReadAllLines(Path.Combine(saves, "profile0.txt")));
+
+		openMap(delegate(OBLEVIOProfileManager profiles, int profile) { profiles.setDataBool(profile, "runEndTut", 0, true); });
+		Assert.Equal(new Vector3(0f, 0f, -9f), MapScenes.map.endTutManager.panels[0].transform.position);
+		Assert.False(Global.profileManager.getDataBool("runEndTut", 0)[0]);
+	}
+}
