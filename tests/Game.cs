@@ -44,14 +44,19 @@ public static class Game
 		Host.RunFrames(2);
 	}
 
-	/// <summary>Presses on the object, moves the mouse to a world position, and lets go there.</summary>
+	/// <summary>Presses on the object, moves the mouse to a world position a little each frame, and lets go there.</summary>
 	public static void drag(GameObject target, Vector3 toWorldPosition)
 	{
-		pointAt(target.transform.position);
+		Vector3 from = target.transform.position;
+		pointAt(from);
 		Input.SetButton("Input1", true);
 		Host.RunFrame();
-		pointAt(toWorldPosition);
-		Host.RunFrame();
+		int steps = (int)(Vector3.Distance(from, toWorldPosition) / 0.2f) + 1;
+		for(int i = 1; i <= steps; i++)
+		{
+			pointAt(from + (toWorldPosition - from) * ((float)i / steps));
+			Host.RunFrame();
+		}
 		Input.SetButton("Input1", false);
 		Host.RunFrame();
 	}

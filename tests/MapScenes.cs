@@ -151,6 +151,10 @@ public static class MapScenes
 			ctrl.levelBtns[i].challengesCtrl = ctrl;
 			ctrl.levelBtns[i].levelToLoad = "bonus" + (i + 1).ToString("00");
 			Levels.fill(ctrl.levelBtns[i], go, 2);
+			foreach(Renderer medal in new Renderer[] { ctrl.levelBtns[i].medalGold, ctrl.levelBtns[i].medalSilver, ctrl.levelBtns[i].medalBronze, ctrl.levelBtns[i].borderGold, ctrl.levelBtns[i].borderSilver, ctrl.levelBtns[i].borderBronze })
+			{
+				medal.enabled = false;
+			}
 		}
 		Scenes.button(null, "openExtrasMain", root);
 		Levels.fill(ctrl, root, 1);

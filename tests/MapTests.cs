@@ -152,3 +152,97 @@ public class MapTests
 		Assert.False(Global.profileManager.getDataBool("runEndTut", 0)[0]);
 	}
 }
+
+public class PuzzleTests
+{
+	[Fact]
+	public void draggingPiecesTogetherSolvesThePuzzleAndOkSavesIt()
+	{
+		string saves = MapTests.openMap(delegate(OBLEVIOProfileManager profiles, int profile) { profiles.setDataBool(profile, "mapsFound", 0, true); });
+		Game.clickButton("OnBtnMaps");
+		Game.clickButton("OnSolveMap1Btn");
+		Game.runUntilLoaded("puzzleHotSprings");
+		PuzzleManager manager = (PuzzleManager)Object.FindObjectOfType(typeof(PuzzleManager));
+
+		Game.drag(manager.puzzlePieces[0].gameObject, new Vector3(2.2f, 0.3f, 0f));
+
+		Assert.Same(manager.puzzlePieces[0].transform, manager.puzzlePieces[1].transform.parent);
+		Assert.True(new Vector3(4.2f, 0.3f, 0f) == manager.puzzlePieces[1].transform.position);
+		Host.RunSeconds(2f);
+		Game.click(manager.doneSpeech.gameObject);
+		Assert.True(Game.isOpen("PuzzleDoneDialog"));
+		Game.clickButton("OnBtnOk");
+
+		Assert.Contains("puzzlesComplete\tbool\tTrue False False False", File.ReadAllLines(Path.Combine(saves, "profile0.txt")));
+		Assert.Contains("secretLevelsReveal\tbool\tTrue False False False", File.ReadAllLines(Path.Combine(saves, "profile0.txt")));
+		Assert.Equal("levelMap", Host.levelsLoaded[Host.levelsLoaded.Count - 1]);
+	}
+
+	[Fact]
+	public void piecesApartStayApartAndTheLastMapSolvedOpensTheTrophyRoom()
+	{
+		MenuTests.toMainMenu();
+		MenuTests.createProfile("Sam", "OnBtnDifficultyEasy");
+		Global.profileManager.setDataBool(0, "puzzlesComplete", new bool[] { true, true, true, false });
+		Game.clickButton("OnBtnPuzzle");
+		Game.runUntilLoaded("puzzle_level_template");
+		PuzzleManager manager = (PuzzleManager)Object.FindObjectOfType(typeof(PuzzleManager));
+
+		Game.drag(manager.puzzlePieces[0].gameObject, new Vector3(1f, 0f, 0f));
+		Assert.Null(manager.puzzlePieces[1].transform.parent);
+		Game.drag(manager.puzzlePieces[1].gameObject, new Vector3(3f, 0f, 0f));
+		Assert.Same(manager.puzzlePieces[0].transform, manager.puzzlePieces[1].transform.parent);
+		Host.RunSeconds(2f);
+		Game.click(manager.doneSpeech.gameObject);
+		Game.clickButton("OnBtnOk");
+
+		Assert.True(Global.profileManager.getDataBool("trophiesAchieved", 0)[8]);
+		Assert.Contains("trophyRoom", Host.levelsLoaded);
+	}
+}
+
+public class ChallengeTests
+{
+	static void openChallenges(int progress, int bonusProgress)
+	{
+		MapTests.openMap(delegate(OBLEVIOProfileManager profiles, int profile)
+		{
+			profiles.setDataInt(profile, "levelProgress", 0, progress);
+			profiles.setDataInt(profile, "bonusLevelProgress", 0, bonusProgress);
+			profiles.setDataInt(profile, "bonusLevelsTimeData", 0, 3);
+			profiles.setDataInt(profile, "bonusLevelsTimeData", 1, 2);
+		});
+		Global.mainCtrl.openChallenges();
+		Game.runUntilLoaded("extrasChallenges");
+	}
+
+	[Fact]
+	public void challengesOpenUpToTheirProgressWithMedalsAndStartTheirLevel()
+	{
+		openChallenges(40, 1);
+		ChallengesCtrl ctrl = (ChallengesCtrl)Object.FindObjectOfType(typeof(ChallengesCtrl));
+
+		Assert.True(ctrl.levelBtns[0].medalGold.enabled);
+		Assert.True(ctrl.levelBtns[1].medalSilver.enabled);
+		Assert.False(ctrl.levelBtns[1].medalGold.enabled);
+		Assert.True(ctrl.levelBtns[1].borderRed.enabled == false);
+		Assert.Equal(0.5f, ctrl.levelBtns[2].mainBg.material.GetColor("_Color").a);
+		Game.click(ctrl.levelBtns[2].gameObject);
+		Assert.DoesNotContain("bonus03", Host.levelsLoaded);
+
+		Game.click(ctrl.levelBtns[1].gameObject);
+		Assert.Contains("bonus02", Host.levelsLoaded);
+		Assert.Contains("+levelUI", Host.levelsLoaded);
+	}
+
+	[Fact]
+	public void challengesStayLockedBelowProgressForty()
+	{
+		openChallenges(39, 5);
+		ChallengesCtrl ctrl = (ChallengesCtrl)Object.FindObjectOfType(typeof(ChallengesCtrl));
+
+		Assert.Equal(new Vector3(0f, 0f, 20f), ctrl.lockedObj.transform.position);
+		Game.click(ctrl.levelBtns[0].gameObject);
+		Assert.DoesNotContain("bonus01", Host.levelsLoaded);
+	}
+}

@@ -4,6 +4,7 @@ using Xunit;
 
 public class MenuTests
 {
+#pragma warning disable xUnit1013
 	public static string toMainMenu(string saves = null, System.Action setup = null, string data = null)
 	{
 		saves = Game.boot(saves, data, setup);

@@ -422,6 +422,14 @@ namespace UnityEngine
 			get { return parentTransform; }
 			set
 			{
+				// As in the engine, a transform cannot become its own parent or a child of its children.
+				for(Transform walk = value; walk != null; walk = walk.parentTransform)
+				{
+					if(walk == this)
+					{
+						return;
+					}
+				}
 				Vector3 worldPosition = position;
 				Vector3 worldScale = lossyScale;
 				if(parentTransform != null)
