@@ -415,6 +415,7 @@ public class LevelManager : MonoBehaviour
 		/*Set the secret level progress for this play & save*/
 		if(levelType == LevelType.secret)
 		{
+			profileManager.setDataBool(usedProfile, "secretLevelsPlayed", levelNumber, true);
 			//Check for time medal completion setting
 			int[] timeMedals = profileManager.getDataInt("secretLevelsTimeData", usedProfile);
 			int prevTimeMedal = timeMedals[levelNumber];

@@ -211,7 +211,7 @@ public static class Levels
 		levelManager.targetDaysGold = 3;
 		levelManager.targetDaysSilver = 5;
 		levelManager.targetDaysBronze = 7;
-		levelManager.possibleMusicClips = new AudioClip[] { Boot.mainMenuMusic };
+		levelManager.possibleMusicClips = new AudioClip[] { Boot.levelMusic };
 		setResources(levelManager);
 		jobManager.levelManager = levelManager;
 		jobManager.elementPrefabs = elementPrefabs.ToArray();

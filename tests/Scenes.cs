@@ -82,6 +82,7 @@ public static class Scenes
 		Host.RegisterScene("mainMenuCE", mainMenu);
 		Levels.reset();
 		MapScenes.register();
+		ExtraScenes.register();
 	}
 
 	public static Texture2D[] textures(int count)
