@@ -151,7 +151,9 @@ public static class Levels
 					{
 						if(requirement.requiredType == typeof(OBLEVIOInputReceiver))
 						{
+							// A clickable part waits below the screen until the game moves it in.
 							Scenes.add<Collider>(created);
+							created.transform.localPosition = new Vector3(0f, -20f, 0f);
 						}
 					}
 					if(fieldType == typeof(OBLEVIOText))

@@ -83,6 +83,7 @@ public static class Scenes
 		Levels.reset();
 		MapScenes.register();
 		ExtraScenes.register();
+		StoryScenes.register();
 	}
 
 	public static Texture2D[] textures(int count)
