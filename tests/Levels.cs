@@ -151,9 +151,8 @@ public static class Levels
 					{
 						if(requirement.requiredType == typeof(OBLEVIOInputReceiver))
 						{
-							// A clickable part waits below the screen until the game moves it in.
 							Scenes.add<Collider>(created);
-							created.transform.localPosition = new Vector3(0f, -20f, 0f);
+							created.transform.localPosition = new Vector3(0f, 0f, -0.1f);
 						}
 					}
 					if(fieldType == typeof(OBLEVIOText))
@@ -164,6 +163,11 @@ public static class Levels
 					if(component is OBLEVIOText)
 					{
 						((OBLEVIOText)component).textString = string.Empty;
+					}
+					if(component is UIProgressPane || component is UIProgressivePane || component is UITraderTradePane)
+					{
+						// A pane waits below the screen until the game moves it in.
+						created.transform.localPosition = new Vector3(0f, -20f, 0f);
 					}
 					if(component is OBLEVIOAnimatedSprite)
 					{
@@ -244,6 +248,7 @@ public static class Levels
 			}
 			levelPlots.Add(plot);
 		}
+		fill(levelManager, levelObj, 2);
 		if(extra != null)
 		{
 			extra(levelManager);
@@ -273,6 +278,53 @@ public static class Levels
 		bag.inputCtrl.callOnObj = go;
 		fill(bag, go, 2);
 		return bag;
+	}
+
+	/// <summary>The button function and job that the scene gives each select-pane button, known by its field name.</summary>
+	static void setButton(UILevelBtn button, string fieldName)
+	{
+		string plain = fieldName.Replace("UIBtn", string.Empty).Replace("Btn", string.Empty).TrimEnd('1', '2', '3');
+		button.buttonFunction = plain.StartsWith("On") ? plain : "OnBtn" + char.ToUpper(plain[0]) + plain.Substring(1);
+		Scenes.objects[fieldName] = button.gameObject;
+		string job;
+		if(jobsByButton.TryGetValue(fieldName, out job))
+		{
+			string[] parts = job.Split(' ');
+			button.buttonFunction = parts[0];
+			button.jobName = parts.Length > 1 ? parts[1] : string.Empty;
+			button.additionalJobData = parts.Length > 2 ? parts[2] : string.Empty;
+		}
+	}
+
+	static readonly Dictionary<string, string> jobsByButton = new Dictionary<string, string>
+	{
+		{ "tentUIBtn", "OnBtnTent tentConstruct" }, { "trailerUIBtn", "OnBtnTrailer trailerConstruct" }, { "cabinUIBtn", "OnBtnCabin cabinConstruct" },
+		{ "chaletUIBtn", "OnBtnChalet chaletConstruct" }, { "villaUIBtn", "OnBtnVilla villaConstruct" }, { "factoryUIBtn", "OnBtnFactory factoryConstruct" },
+		{ "greenhouseUIBtn", "OnBtnGreenhouse greenhouseConstruct" }, { "huntersLodgeUIBtn", "OnBtnHuntersLodge huntersLodgeConstruct" },
+		{ "hotDogUIBtn", "OnBtnHotDog hotDogConstruct" }, { "tennisUIBtn", "OnBtnTennis tennisConstruct" }, { "playgroundUIBtn", "OnBtnPlayground playgroundConstruct" },
+		{ "flowerUIBtn", "OnBtnFlower flowerConstruct" }, { "shrubUIBtn", "OnBtnShrub shrubConstruct" }, { "pondUIBtn", "OnBtnPond pondConstruct" },
+		{ "fruitTreeUIBtn", "OnBtnFruitTree fruitTreeConstruct" }, { "upgradeMoneyUIBtn", "OnBtnUpgrade" }, { "clearUIBtn", "OnBtnClear debrisClear" },
+		{ "digUIBtn", "OnBtnDig treasureDig" }, { "hireWorkerUIBtn", "OnBtnHireWorker workerHire" }, { "hireHunterUIBtn", "OnBtnHireHunter hunterHire" },
+		{ "hostHotDogUIBtn", "OnBtnHost hotDogHost" }, { "hostTennisUIBtn", "OnBtnHost tennisHost" }, { "hostPlaygroundUIBtn", "OnBtnHost playgroundHost" },
+		{ "shamanFreeUIBtn", "OnBtnShamanFree shamanFree" }, { "coconutHutUIBtn", "OnBtnCoconutHut coconutHutConstruct" },
+		{ "drink1UIBtn", "OnBtnDrink drinkCreate 10" }, { "drink2UIBtn", "OnBtnDrink drinkCreate 20" }, { "drink3UIBtn", "OnBtnDrink drinkCreate 30" },
+		{ "weightedTileAddBtn", "openWeightedTileAddPane" }, { "weightedTileRemoveBtn", "openWeightedTileRemovePane" },
+		{ "weightedTileAdd1Btn", "OnBtnWeightedTileAddAmount weightedTileAdd 10" }, { "weightedTileAdd2Btn", "OnBtnWeightedTileAddAmount weightedTileAdd 50" },
+		{ "weightedTileAdd3Btn", "OnBtnWeightedTileAddAmount weightedTileAdd 100" }, { "weightedTileRemove1Btn", "OnBtnWeightedTileRemoveAmount weightedTileRemove 10" },
+		{ "weightedTileRemove2Btn", "OnBtnWeightedTileRemoveAmount weightedTileRemove 50" }, { "weightedTileRemove3Btn", "OnBtnWeightedTileRemoveAmount weightedTileRemove 100" },
+		{ "waterPumpUIBtn", "OnBtnWaterPump waterPumpConstruct" }, { "pumpkinUIBtn", "OnBtnPumpkin pumpkinGrow" },
+		{ "miningAddWorkerUIBtn", "OnAddWorkerMining" }, { "miningRemoveWorkerUIBtn", "OnRemoveWorkerMining" }, { "AddWorker", "OnAddWorkerProgressive" }
+	};
+
+	/// <summary>A select-pane button that sits on its pane.</summary>
+	static UILevelBtn paneButton(GameObject pane, string name, float x)
+	{
+		GameObject go = part(pane, name, new Vector3(x, 0f, -0.1f));
+		Scenes.add<Collider>(go);
+		UILevelBtn button = Scenes.add<UILevelBtn>(go);
+		fill(button, go, 1);
+		setButton(button, "AddWorker");
+		return button;
 	}
 
 	/// <summary>The additive pause menu: tagged so the main controller finds and removes it.</summary>
@@ -347,12 +399,24 @@ public static class Levels
 			{
 				button.name = field.Name;
 				button.transform.localPosition = new Vector3(0f, -20f, 0f);
-				button.buttonFunction = "OnBtn" + char.ToUpper(field.Name[0]) + field.Name.Substring(1).Replace("UIBtn", string.Empty);
-				Scenes.objects[field.Name] = button.gameObject;
+				setButton(button, field.Name);
 			}
 		}
-		select.tentUIBtn.jobName = "tentConstruct";
-		select.hireWorkerUIBtn.jobName = "workerHire";
+		select.miningAddWorkerUIBtn.transform.parent = select.miningProgPane.transform;
+		select.miningRemoveWorkerUIBtn.transform.parent = select.miningProgPane.transform;
+		foreach(UIProgressivePane pane in new UIProgressivePane[] { select.geyserPane, select.waterPumpPane, select.damPane, select.caveEntrancePane, select.wellPane, select.debrisLargePane })
+		{
+			pane.progressText = Scenes.text(pane.gameObject, pane.name + "Text");
+			pane.uiBtns = new UILevelBtn[] { paneButton(pane.gameObject, pane.name + "AddWorker", -1f), paneButton(pane.gameObject, pane.name + "RemoveWorker", 1f) };
+			setButton(pane.uiBtns[1], "OnRemoveWorkerProgressive");
+		}
+		setButton(select.traderTradePane.tradeUIBtn, "OnBtnTrade");
+		select.geyserPane.uiBtns[0].jobName = "geyserConstruct";
+		select.waterPumpPane.uiBtns[0].jobName = "waterPumpPump";
+		select.damPane.uiBtns[0].jobName = "damClear";
+		select.caveEntrancePane.uiBtns[0].jobName = "caveEntranceClear";
+		select.wellPane.uiBtns[0].jobName = "wellConstruct";
+		select.debrisLargePane.uiBtns[0].jobName = "debrisLargeClear";
 
 		// The UI manager's object comes after the buttons, so they hear OnNewSceneLoaded first.
 		GameObject uiManagerObj = Scenes.obj(null, "UIManager", new Vector3(0f, 0f, -5f));
