@@ -128,3 +128,92 @@ public class HousingTests
 		Assert.Equal(400, Play.amount(ResourceType.income));
 	}
 }
+
+public class BuildingTests
+{
+	static Func<GameObject, JobPrefab> built<T>(PlotElementType type, string uiFunction) where T : JobPrefab
+	{
+		return delegate(GameObject plot) { return Levels.element<T>(plot, type, uiFunction); };
+	}
+
+	[Fact]
+	public void factoryIsBuiltOnAnEmptyPlotAndItsSuppliesAreCarriedHome()
+	{
+		Plot plot = Play.open(OBLEVIOProfileFieldDifficulty.hard, delegate() { Levels.elementPrefabs.Add(Levels.element<factoryJobs>(null, PlotElementType.factory, "openFactoryBtns")); }, Levels.emptyPlot)[0];
+
+		Play.job(plot, "buildingsUIBtn", "factoryUIBtn");
+		Assert.Equal(99000, Play.amount(ResourceType.money));
+		Assert.True(plot.getJobPrefabScript().baseElementDone);
+		Play.allHome();
+
+		Play.job(plot, "supplies2UIBtn");
+		Play.allHome();
+
+		Assert.Equal(5100, Play.amount(ResourceType.supplies));
+		Assert.Equal(100, Global.profileManager.getDataInt("suppliesTrophyProgress", 0)[0]);
+	}
+
+	[Fact]
+	public void greenhouseGrowsSeedsThatAreCarriedHome()
+	{
+		Plot plot = Play.open(built<greenhouseJobs>(PlotElementType.greenhouse, "openGreenhouseBtns"))[0];
+
+		Play.job(plot, "seeds1UIBtn");
+		Play.allHome();
+
+		int seeds = Play.element<greenhouseJobs>(plot).seeds1PerLevel[0];
+		Assert.Equal(5000 + seeds, Play.amount(ResourceType.seeds));
+		Assert.Equal(seeds, Global.profileManager.getDataInt("seedsTrophyProgress", 0)[0]);
+	}
+
+	[Fact]
+	public void officeHiresAWorker()
+	{
+		Plot plot = Play.open(built<officeJobs>(PlotElementType.office, "openOfficeBtns"))[0];
+
+		Play.job(plot, "hireWorkerUIBtn");
+
+		Assert.Equal(4, Global.levelManager.getAgentsOfType(ResourceType.worker).Length);
+		Assert.Equal(4, Play.amount(ResourceType.worker));
+		Assert.Equal(99000, Play.amount(ResourceType.money));
+		Assert.Equal("4/4", Play.element<officeJobs>(plot).workerCountText.getText());
+	}
+
+	[Fact]
+	public void boughtParkingRaisesIncomeByAQuarter()
+	{
+		Plot[] plots = Play.open(built<houseJobs>(PlotElementType.tent, "openHouseBtns"), delegate(GameObject plot)
+		{
+			parkingJobs parking = Levels.element<parkingJobs>(plot, PlotElementType.parking, "openParkingBtns");
+			parking.baseElementDone = false;
+			parking.direction = AgentMoveDirection.down;
+			parking.vehiclesDown = new OBLEVIOEffect[] { parking.baseSprite0.gameObject.AddComponent(typeof(OBLEVIOEffect)) as OBLEVIOEffect };
+			return parking;
+		});
+		Assert.Equal(100, Play.amount(ResourceType.income));
+
+		Game.click(plots[1].gameObject);
+		Game.clickButton("parkingUIBtn");
+
+		Assert.True(Play.element<parkingJobs>(plots[1]).isOwned);
+		Assert.Equal(97000, Play.amount(ResourceType.money));
+		Assert.Equal(125, Play.amount(ResourceType.income));
+		Game.click(plots[1].gameObject);
+		Assert.False(plots[1].getIsSelected());
+	}
+
+	[Fact]
+	public void hotDogStandHostsAnEventThatDoublesItsIncomeWhileItRuns()
+	{
+		Plot[] plots = Play.open(built<houseJobs>(PlotElementType.tent, "openHouseBtns"), built<eventBuildingJobs>(PlotElementType.hotDog, "openHotDogBtns"));
+		Assert.Equal(200, Play.amount(ResourceType.income));
+		Game.click(plots[1].gameObject);
+		Game.clickButton("hostHotDogUIBtn");
+		Assert.True(Host.RunUntil(delegate() { return Play.amount(ResourceType.income) == 300; }, 500));
+
+		Assert.True(Host.RunUntil(delegate() { return !plots[1].getIsJobActive(); }, 3000));
+
+		Assert.Equal(1, Global.levelManager.eventsHostedCount);
+		Assert.Equal(200, Play.amount(ResourceType.income));
+	}
+}

@@ -118,6 +118,10 @@ public static class Levels
 				{
 					fill(value, go, depth, links);
 				}
+				if(fieldType == typeof(AudioClip[]) && ((AudioClip[])value).Length == 0)
+				{
+					field.SetValue(owner, new AudioClip[] { new AudioClip(field.Name) });
+				}
 				if((value != null && !(value is UnityEngine.Object && !(UnityEngine.Object)value)) || lowerName.Contains("call") || lowerName == "parentobj" || lowerName == "fadesprite")
 				{
 					continue;
