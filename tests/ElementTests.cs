@@ -217,3 +217,116 @@ public class BuildingTests
 		Assert.Equal(200, Play.amount(ResourceType.income));
 	}
 }
+
+public class NatureTests
+{
+	static OBLEVIOFadeEffect fade(Component sprite)
+	{
+		OBLEVIOFadeEffect effect = Scenes.add<OBLEVIOFadeEffect>(sprite.gameObject);
+		Boot.set(effect, "fadeDirections", new int[] { -1 });
+		Boot.set(effect, "fadeTimePerDirection", 0.5f);
+		return effect;
+	}
+
+	static JobPrefab bear(GameObject plot)
+	{
+		animalJobs animal = Levels.element<animalJobs>(plot, PlotElementType.bear, "openAnimalBtns");
+		animal.idleIncrementRange = new Vector2(1f, 2f);
+		foreach(OBLEVIOAnimatedSprite sprite in new OBLEVIOAnimatedSprite[] { animal.animScareLStart, animal.animScareLCycle })
+		{
+			fade(sprite);
+		}
+		animal.animIdleL = new OBLEVIOAnimatedSprite[] { animal.animScareLCycle };
+		plot.GetComponent<Plot>().navBitValuesLocked = new int[] { 2 };
+		return animal;
+	}
+
+	[Fact]
+	public void flowerOnAMiniPlotAddsEco()
+	{
+		Plot plot = Play.open(OBLEVIOProfileFieldDifficulty.hard, delegate()
+		{
+			Levels.elementPrefabs.Add(Levels.element<ecoEnhancementJobs>(null, PlotElementType.flower, "openEcoEnhanceBtns"));
+			Levels.extra = delegate(LevelManager level) { level.isEcoActive = true; };
+		}, delegate(GameObject p) { return Levels.element<plotEmptyJobs>(p, PlotElementType.emptyMini, "OnPlotMiniEmpty"); })[0];
+
+		Play.job(plot, "flowerUIBtn");
+
+		Assert.Equal(PlotElementType.flower, plot.getJobPrefabScript().elementType);
+		Assert.Equal(10, Play.amount(ResourceType.eco));
+		Assert.Equal(4950, Play.amount(ResourceType.seeds));
+	}
+
+	[Fact]
+	public void leeTreeIsCutDownForItsSeeds()
+	{
+		Plot plot = Play.open(delegate(GameObject p)
+		{
+			leeTreeJobs tree = Levels.element<leeTreeJobs>(p, PlotElementType.leeTree1, "openLEETree1Btns");
+			tree.demoResourceReturnType = ResourceType.seeds;
+			tree.demoResourceReturnAmount = 40;
+			return tree;
+		})[0];
+		Assert.Equal(1, Global.levelManager.treesStartCount);
+
+		Play.job(plot, "demoUIBtn");
+		Play.allHome();
+
+		Assert.Equal(1, Global.levelManager.treesDemoCount);
+		Assert.Equal(5040, Play.amount(ResourceType.seeds));
+		Assert.Equal(PlotElementType.empty, plot.getJobPrefabScript().elementType);
+	}
+
+	[Fact]
+	public void scaredBearLeavesAndItsPlotOpensTheWayBehindIt()
+	{
+		Plot plot = Play.open(OBLEVIOProfileFieldDifficulty.hard, delegate()
+		{
+			Levels.tasks = new Task[] { Levels.task("animals", "1") };
+			Levels.extra = delegate(LevelManager level)
+			{
+				level.isEcoActive = true;
+				NavBitField beyondBear = new NavBitField();
+				beyondBear.bitVal = 2;
+				beyondBear.agentTypes = new ResourceType[] { ResourceType.worker };
+				level.navBitFields = new NavBitField[] { beyondBear };
+			};
+		}, bear)[0];
+
+		Play.job(plot, "scareUIBtn");
+
+		animalJobs animal = Play.element<animalJobs>(plot);
+		Assert.True(animal.isRemoved);
+		Assert.Equal(1, Global.levelManager.animalsScaredCount);
+		Assert.Equal(5, Play.amount(ResourceType.eco));
+		Assert.Equal("+5", animal.ecoRisingText.GetComponentsInChildren<TextMesh>()[0].text);
+		Assert.Equal(2, Global.levelManager.levelHomeAgent.walkableMask);
+		Assert.Equal(2, Global.levelManager.getAgentsOfType(ResourceType.worker)[0].navAgent.walkableMask);
+		Host.RunSeconds(1f);
+		Assert.Equal(40, Global.profileManager.getDataInt("levelProgress", 0)[0]);
+	}
+
+	[Fact]
+	public void huntersLodgeHiresAHunter()
+	{
+		Plot plot = Play.open(OBLEVIOProfileFieldDifficulty.hard, delegate()
+		{
+			Levels.resources[ResourceType.hunter] = 0;
+			Levels.extra = delegate(LevelManager level)
+			{
+				AgentCreateInfo hunters = new AgentCreateInfo();
+				hunters.agentType = ResourceType.hunter;
+				hunters.agentHomeTransform = level.levelHomeAgent.transform;
+				hunters.agentPrefab = Levels.agentPrefab<Hunter>(ResourceType.hunter);
+				level.initialAgentsInfo = new AgentCreateInfo[] { level.initialAgentsInfo[0], hunters };
+			};
+		}, delegate(GameObject p) { return Levels.element<huntersLodgeJobs>(p, PlotElementType.huntersLodge, "openHuntersLodgeBtns"); })[0];
+
+		Play.job(plot, "hireHunterUIBtn");
+
+		Hunter hunter = (Hunter)Global.levelManager.getAgentsOfType(ResourceType.hunter)[0];
+		Assert.Same(plot.getJobPrefabScript(), hunter.controllingLodge);
+		Assert.Equal(1, Play.amount(ResourceType.hunter));
+		Assert.Equal("1/1", Play.element<huntersLodgeJobs>(plot).hunterCountText.getText());
+	}
+}
