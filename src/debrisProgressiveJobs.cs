@@ -101,9 +101,8 @@ public class debrisProgressiveJobs : JobPrefab {
                 workingAgents[i].resourceCarrying = resourceReturnType;
                 workingAgents[i].resourceCarryAmount++;
                 if (workingAgents[i].resourceCarryAmount >= returnAmountPerTrip) {
-                    // Releasing agent i by index during this loop assumes releaseAgent does not
-                    // reorder the shown array.
-                    controllingPlot.releaseAgent(i);
+                    // The plot releases by the agent's place among the delegated agents.
+                    controllingPlot.releaseAgent(System.Array.IndexOf(controllingPlot.getDelegatedAgents(), workingAgents[i]));
                 }
             }
         }

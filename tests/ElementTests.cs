@@ -330,3 +330,119 @@ public class NatureTests
 		Assert.Equal("1/1", Play.element<huntersLodgeJobs>(plot).hunterCountText.getText());
 	}
 }
+
+public class TerrainTests
+{
+	static Action<LevelManager> navLayer(int bit)
+	{
+		return delegate(LevelManager level)
+		{
+			NavBitField field = new NavBitField();
+			field.bitVal = bit;
+			field.agentTypes = new ResourceType[] { ResourceType.worker };
+			level.navBitFields = new NavBitField[] { field };
+		};
+	}
+
+	[Fact]
+	public void bridgeIsBuiltForItsSuppliesAndOpensItsLayer()
+	{
+		Plot plot = Play.open(OBLEVIOProfileFieldDifficulty.hard, delegate() { Levels.extra = navLayer(4); }, delegate(GameObject p)
+		{
+			bridgeJobs bridge = Levels.element<bridgeJobs>(p, PlotElementType.bridgeH, "openBridgeBtns");
+			bridge.baseElementDone = false;
+			p.GetComponent<Plot>().additionalJobData = "200";
+			p.GetComponent<Plot>().navBitValuesLocked = new int[] { 4 };
+			return bridge;
+		})[0];
+
+		Play.job(plot, "bridgeUIBtn");
+
+		Assert.True(plot.getJobPrefabScript().baseElementDone);
+		Assert.Equal(4800, Play.amount(ResourceType.supplies));
+		Assert.Equal(4, Global.levelManager.levelHomeAgent.walkableMask);
+		Game.click(plot.gameObject);
+		Assert.False(plot.getIsSelected());
+	}
+
+	[Fact]
+	public void debrisIsClearedAndItsSalvageCarriedHome()
+	{
+		Plot plot = Play.open(OBLEVIOProfileFieldDifficulty.hard, delegate() { Levels.tasks = new Task[] { Levels.task("debris", "2") }; }, delegate(GameObject p)
+		{
+			debrisJobs debris = Levels.element<debrisJobs>(p, PlotElementType.debris, "openDebrisBtns");
+			debris.demoResourceReturnType = ResourceType.supplies;
+			debris.demoResourceReturnAmount = 30;
+			return debris;
+		})[0];
+
+		Play.job(plot, "clearUIBtn");
+		Play.allHome();
+
+		Assert.True(Play.element<debrisJobs>(plot).isCleared);
+		Assert.Equal(5030, Play.amount(ResourceType.supplies));
+		Assert.Equal(1, ((TaskManager)UnityEngine.Object.FindObjectOfType(typeof(TaskManager))).levelTasks[0].remainCount);
+	}
+
+	[Fact]
+	public void treasureDigPaysItsMoneyOrFindsItsMapForTheLevelEnd()
+	{
+		Plot[] plots = Play.open(OBLEVIOProfileFieldDifficulty.hard, delegate() { Levels.tasks = new Task[] { Levels.task("treasure", "2") }; },
+			delegate(GameObject p)
+			{
+				treasureJobs chest = Levels.element<treasureJobs>(p, PlotElementType.treasure, "openTreasureBtns");
+				chest.treasureType = TreasureType.money;
+				chest.treasureAmount = 750;
+				return chest;
+			},
+			delegate(GameObject p)
+			{
+				treasureJobs chest = Levels.element<treasureJobs>(p, PlotElementType.treasure, "openTreasureBtns");
+				chest.treasureType = TreasureType.mapPiece;
+				chest.mapIndex = 2;
+				return chest;
+			});
+
+		Play.job(plots[0], "digUIBtn");
+		Assert.Equal(100750, Play.amount(ResourceType.money));
+		Play.job(plots[1], "digUIBtn");
+		Host.RunSeconds(1f);
+
+		Assert.True(Global.profileManager.getDataBool("mapsFound", 0)[2]);
+		Assert.Equal(2, Global.levelManager.treasuresDugCount);
+		Assert.Equal(40, Global.profileManager.getDataInt("levelProgress", 0)[0]);
+	}
+
+	[Fact]
+	public void damIsClearedTripByTripAndEachWorkerLeavesWithItsOwnLoad()
+	{
+		Plot plot = Play.open(OBLEVIOProfileFieldDifficulty.hard, delegate() { Levels.tasks = new Task[] { Levels.task("dam", "1") }; }, delegate(GameObject p)
+		{
+			debrisProgressiveJobs dam = Levels.element<debrisProgressiveJobs>(p, PlotElementType.dam, "openDamPane");
+			dam.jobTransforms[0].jobPoints[0].jobTransform.localPosition = new Vector3(-4f, 4f, 0f);
+			dam.jobTransforms[0].jobPoints[1].jobTransform.localPosition = new Vector3(3f, -5f, 0f);
+			dam.resourceReturnType = ResourceType.supplies;
+			dam.resourceReturnTotal = 4;
+			dam.returnAmountPerTrip = 2;
+			dam.tripClearTime = 2f;
+			dam.maxAgents = 3;
+			dam.spriteFrames = new GameObject[] { dam.progressBarBg, dam.iconBlocked };
+			return dam;
+		})[0];
+		Game.click(plot.gameObject);
+		UILevelBtn addWorker = Levels.select.damPane.uiBtns[0];
+		Game.click(addWorker.gameObject);
+		Game.click(addWorker.gameObject);
+		OBLEVIOAgent[] sent = (OBLEVIOAgent[])plot.getDelegatedAgents().Clone();
+		Assert.Equal(2, sent.Length);
+
+		Assert.True(Host.RunUntil(delegate() { return plot.getDelegatedAgents().Length == 1; }, 1000));
+
+		Assert.Same(sent[0], plot.getDelegatedAgents()[0]);
+		Assert.Equal(2, sent[1].resourceCarryAmount);
+		Assert.True(Host.RunUntil(delegate() { return Play.element<debrisProgressiveJobs>(plot).isDone; }, 1000));
+		Assert.Equal(5002, Play.amount(ResourceType.supplies));
+		Host.RunSeconds(1f);
+		Assert.Equal(40, Global.profileManager.getDataInt("levelProgress", 0)[0]);
+	}
+}
