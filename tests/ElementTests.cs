@@ -414,11 +414,11 @@ public class TerrainTests
 	}
 
 	[Fact]
-	public void damIsClearedTripByTripAndEachWorkerLeavesWithItsOwnLoad()
+	public void caveEntranceIsClearedTripByTripAndEachWorkerLeavesWithItsOwnLoad()
 	{
-		Plot plot = Play.open(OBLEVIOProfileFieldDifficulty.hard, delegate() { Levels.tasks = new Task[] { Levels.task("dam", "1") }; }, delegate(GameObject p)
+		Plot plot = Play.open(OBLEVIOProfileFieldDifficulty.hard, delegate() { Levels.tasks = new Task[] { Levels.task("caveEntrance", "1") }; }, delegate(GameObject p)
 		{
-			debrisProgressiveJobs dam = Levels.element<debrisProgressiveJobs>(p, PlotElementType.dam, "openDamPane");
+			debrisProgressiveJobs dam = Levels.element<debrisProgressiveJobs>(p, PlotElementType.caveEntrance, "openCaveEntrancePane");
 			dam.jobTransforms[0].jobPoints[0].jobTransform.localPosition = new Vector3(-4f, 4f, 0f);
 			dam.jobTransforms[0].jobPoints[1].jobTransform.localPosition = new Vector3(3f, -5f, 0f);
 			dam.resourceReturnType = ResourceType.supplies;
@@ -430,7 +430,7 @@ public class TerrainTests
 			return dam;
 		})[0];
 		Game.click(plot.gameObject);
-		UILevelBtn addWorker = Levels.select.damPane.uiBtns[0];
+		UILevelBtn addWorker = Levels.select.caveEntrancePane.uiBtns[0];
 		Game.click(addWorker.gameObject);
 		Game.click(addWorker.gameObject);
 		OBLEVIOAgent[] sent = (OBLEVIOAgent[])plot.getDelegatedAgents().Clone();
@@ -443,6 +443,112 @@ public class TerrainTests
 		Assert.True(Host.RunUntil(delegate() { return Play.element<debrisProgressiveJobs>(plot).isDone; }, 1000));
 		Assert.Equal(5002, Play.amount(ResourceType.supplies));
 		Host.RunSeconds(1f);
+		Assert.Equal(40, Global.profileManager.getDataInt("levelProgress", 0)[0]);
+	}
+}
+
+public class MineAndShamanTests
+{
+	static mineJobs mine(GameObject plot, bool broken)
+	{
+		mineJobs mine = Levels.element<mineJobs>(plot, PlotElementType.mineDown, broken ? "openMineRepairBtn" : "openMiningBtns");
+		mine.isBroken = broken;
+		mine.maxAgents = 2;
+		mine.moneyBagPrefab = Levels.moneyBagPrefab();
+		return mine;
+	}
+
+	[Fact]
+	public void brokenMineIsRepairedForTheMineTask()
+	{
+		Plot plot = Play.open(OBLEVIOProfileFieldDifficulty.hard, delegate() { Levels.tasks = new Task[] { Levels.task("mineRepair", "1") }; }, delegate(GameObject p) { return mine(p, true); })[0];
+		Assert.Equal(UISelectPaneType.none, Levels.select.getPaneType());
+		Game.click(plot.gameObject);
+		Assert.Equal(UISelectPaneType.repair, Levels.select.getPaneType());
+		Game.clickButton("repairUIBtn");
+		Assert.Equal(4750, Play.amount(ResourceType.supplies));
+
+		Assert.True(Host.RunUntil(delegate() { return !Play.element<mineJobs>(plot).isBroken; }, 2000));
+		Host.RunSeconds(1f);
+
+		Assert.Equal("openMiningBtns", plot.getJobPrefabScript().uiFunction);
+		Assert.Equal(40, Global.profileManager.getDataInt("levelProgress", 0)[0]);
+	}
+
+	[Fact]
+	public void minersDropMoneyBagsUntilTheyAreTakenOff()
+	{
+		Plot plot = Play.open(delegate(GameObject p) { return mine(p, false); })[0];
+		Game.click(plot.gameObject);
+		Game.clickButton("miningAddWorkerUIBtn");
+		Assert.Single(plot.getDelegatedAgents());
+		Assert.True(Host.RunUntil(delegate() { return Play.amount(ResourceType.income) > 0; }, 1000));
+		Assert.Equal(500, Play.amount(ResourceType.income));
+
+		Assert.True(Host.RunUntil(delegate() { return Global.profileManager.getDataInt("mineTrophyProgress", 0)[0] == 500; }, 1000));
+		moneyBag bag = (moneyBag)UnityEngine.Object.FindObjectOfType(typeof(moneyBag));
+		Host.RunSeconds(1f);
+		Game.click(bag.inputCtrl.gameObject);
+		Assert.Equal(100500, Play.amount(ResourceType.money));
+
+		Game.click(plot.gameObject);
+		Game.clickButton("miningRemoveWorkerUIBtn");
+		Assert.Empty(plot.getDelegatedAgents());
+		Assert.Equal(0, Play.amount(ResourceType.income));
+	}
+
+	static Boost boostPrefab()
+	{
+		GameObject go = Host.CreatePrefab("Boost");
+		Boost boost = Scenes.add<Boost>(go);
+		GameObject input = Boot.child(go, "BoostInput", Vector3.zero);
+		Scenes.add<Collider>(input);
+		OBLEVIOInputReceiver receiver = Scenes.add<OBLEVIOInputReceiver>(input);
+		receiver.callOnObj = go;
+		Boot.set(boost, "inputCtrl", receiver);
+		Levels.fill(boost, go, 2);
+		return boost;
+	}
+
+	[Fact]
+	public void brokenShamanIsRepairedCooksABoostAndCollectingItSpeedsUpWork()
+	{
+		Plot plot = Play.open(OBLEVIOProfileFieldDifficulty.hard, delegate() { Levels.tasks = new Task[] { Levels.task("shamanRepair", "1"), Levels.task("tent", "99") }; }, delegate(GameObject p)
+		{
+			shamanJobs shaman = Levels.element<shamanJobs>(p, PlotElementType.shaman, "openShamanRepairBtn");
+			shaman.isBroken = true;
+			shaman.boostType = BoostType.agentWorkSpeed;
+			shaman.boostPrefab = boostPrefab();
+			shaman.boostLocalPos = new Vector3(0f, -1f, -1f);
+			return shaman;
+		})[0];
+		shamanJobs hut = Play.element<shamanJobs>(plot);
+
+		Play.job(plot, "repairUIBtn");
+		Assert.False(hut.isBroken);
+		Assert.True(Host.RunUntil(delegate() { return hut.boostObjOnPlot; }, 1000));
+		Assert.True(((TaskManager)UnityEngine.Object.FindObjectOfType(typeof(TaskManager))).levelTasks[0].isComplete);
+		Boost boost = (Boost)UnityEngine.Object.FindObjectOfType(typeof(Boost));
+		Game.click(boost.GetComponentsInChildren<OBLEVIOInputReceiver>()[0].gameObject);
+
+		Assert.False(hut.boostObjOnPlot);
+		Assert.True(Global.levelManager.boostManager.agentWorkBoostActive);
+		Assert.Equal(1, Global.profileManager.getDataInt("potionsTrophyProgress", 0)[0]);
+		Assert.True(plot.getIsJobActive());
+		Host.RunSeconds(16f);
+		Assert.False(Global.levelManager.boostManager.agentWorkBoostActive);
+	}
+
+	[Fact]
+	public void capturedShamanIsFreedForTheShamanTask()
+	{
+		Plot plot = Play.open(OBLEVIOProfileFieldDifficulty.hard, delegate() { Levels.tasks = new Task[] { Levels.task("shamanFree", "1") }; },
+			delegate(GameObject p) { return Levels.element<shamanCapturedJobs>(p, PlotElementType.shamanCaptured, "openShamanCapturedBtns"); })[0];
+
+		Play.job(plot, "shamanFreeUIBtn");
+		Host.RunSeconds(1f);
+
+		Assert.True(Play.element<shamanCapturedJobs>(plot).isDone);
 		Assert.Equal(40, Global.profileManager.getDataInt("levelProgress", 0)[0]);
 	}
 }

@@ -272,7 +272,7 @@ public static class Levels
 		return agent;
 	}
 
-	static moneyBag moneyBagPrefab()
+	public static moneyBag moneyBagPrefab()
 	{
 		GameObject go = Host.CreatePrefab("MoneyBag");
 		moneyBag bag = Scenes.add<moneyBag>(go);
@@ -407,7 +407,11 @@ public static class Levels
 			}
 		}
 		select.miningAddWorkerUIBtn.transform.parent = select.miningProgPane.transform;
+		select.miningAddWorkerUIBtn.transform.localPosition = new Vector3(-1f, 0f, -0.1f);
 		select.miningRemoveWorkerUIBtn.transform.parent = select.miningProgPane.transform;
+		select.miningRemoveWorkerUIBtn.transform.localPosition = new Vector3(1f, 0f, -0.1f);
+		select.miningAddWorkerUIBtn.parentObj = select.miningProgPane.gameObject;
+		select.miningRemoveWorkerUIBtn.parentObj = select.miningProgPane.gameObject;
 		foreach(UIProgressivePane pane in new UIProgressivePane[] { select.geyserPane, select.waterPumpPane, select.damPane, select.caveEntrancePane, select.wellPane, select.debrisLargePane })
 		{
 			pane.progressText = Scenes.text(pane.gameObject, pane.name + "Text");
