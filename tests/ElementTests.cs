@@ -552,3 +552,36 @@ public class MineAndShamanTests
 		Assert.Equal(40, Global.profileManager.getDataInt("levelProgress", 0)[0]);
 	}
 }
+
+public class TraderTests
+{
+	[Fact]
+	public void repairedTraderPreparesATradeAndAWorkerBringsItsGoodsHome()
+	{
+		Plot plot = Play.open(OBLEVIOProfileFieldDifficulty.hard, delegate() { Levels.tasks = new Task[] { Levels.task("traderRepair", "1"), Levels.task("trade", "2") }; }, delegate(GameObject p)
+		{
+			traderJobs trader = Levels.element<traderJobs>(p, PlotElementType.trader, "openTraderRepairBtn");
+			trader.isBroken = true;
+			trader.tradeForResourceType = ResourceType.supplies;
+			trader.tradeForAmount = 100;
+			trader.tradeToResourceType = ResourceType.money;
+			trader.tradeToAmount = 300;
+			return trader;
+		})[0];
+		traderJobs post = Play.element<traderJobs>(plot);
+
+		Play.job(plot, "repairUIBtn");
+		Assert.True(post.tradeReady);
+		Host.RunSeconds(0.6f);
+		Assert.True(((TaskManager)UnityEngine.Object.FindObjectOfType(typeof(TaskManager))).levelTasks[0].isComplete);
+		Game.click(plot.gameObject);
+		Game.click(Levels.select.traderTradePane.tradeUIBtn.gameObject);
+		Assert.Equal(4650, Play.amount(ResourceType.supplies));
+		Assert.True(Host.RunUntil(delegate() { return Global.levelManager.tradesMadeCount == 1; }, 1000));
+		Play.allHome();
+
+		Assert.Equal(100300, Play.amount(ResourceType.money));
+		Assert.False(post.tradeReady);
+		Assert.True(plot.getIsJobActive());
+	}
+}

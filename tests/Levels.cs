@@ -24,7 +24,7 @@ public static class Levels
 
 	static readonly Type[] partTypes = { typeof(OBLEVIOText), typeof(OBLEVIOAnimatedSprite), typeof(OBLEVIOEffect), typeof(OBLEVIOFadeEffect),
 		typeof(OBLEVIOMovement), typeof(OBLEVIOAudioTransmitter), typeof(RisingTextEffect), typeof(UILevelBtn), typeof(UIProgressPane),
-		typeof(UIProgressivePane), typeof(UITraderTradePane), typeof(UISelectStats), typeof(PlotHighlight) };
+		typeof(UITradeProgressPane), typeof(UIProgressivePane), typeof(UITraderTradePane), typeof(UISelectStats), typeof(PlotHighlight) };
 
 	/// <summary>The default level: one empty plot, a tent prefab, money and supplies, two workers.</summary>
 	public static void reset()
@@ -287,7 +287,7 @@ public static class Levels
 	/// <summary>The button function and job that the scene gives each select-pane button, known by its field name.</summary>
 	static void setButton(UILevelBtn button, string fieldName)
 	{
-		string plain = fieldName.Replace("UIBtn", string.Empty).Replace("Btn", string.Empty).TrimEnd('1', '2', '3');
+		string plain = fieldName.Replace("UIBtn", string.Empty).TrimEnd('1', '2', '3');
 		button.buttonFunction = plain.StartsWith("On") ? plain : "OnBtn" + char.ToUpper(plain[0]) + plain.Substring(1);
 		Scenes.objects[fieldName] = button.gameObject;
 		string job;
@@ -419,6 +419,11 @@ public static class Levels
 			setButton(pane.uiBtns[1], "OnRemoveWorkerProgressive");
 		}
 		setButton(select.traderTradePane.tradeUIBtn, "OnBtnTrade");
+		select.traderTradePane.tradeUIBtn.jobName = "traderDoTrade";
+		UILevelBtnHover hover = Scenes.add<UILevelBtnHover>(part(select.traderTradePane.gameObject, "TradeHover", Vector3.zero));
+		hover.infoElements = new UILevelBtnHoverInfo[] { new UILevelBtnHoverInfo() };
+		fill(hover.infoElements[0], hover.gameObject, 2);
+		select.traderTradePane.tradeUIBtn.buttonHover = hover;
 		select.geyserPane.uiBtns[0].jobName = "geyserConstruct";
 		select.waterPumpPane.uiBtns[0].jobName = "waterPumpPump";
 		select.damPane.uiBtns[0].jobName = "damClear";
