@@ -1718,6 +1718,58 @@ public class UISelectManager : MonoBehaviour
 		traderTradePane.tradeUIBtn.setInfoHintText(demoHint);
 	}
 
+	public void openMagicFlowerReviveBtn()
+	{
+		if (selectedPlot == null)//just for nulchecks are clean
+		{
+			return;
+		}
+
+		if (selectedPlot.getIsJobActive())
+		{
+			openProgressPane(selectedPlot.activeJobInfo.progressPane);
+			return;
+		}
+
+		closeCurrentBtns();
+
+		currentUIBtns = new UILevelBtn[1];
+
+		repairUIBtn.parentObj.transform.position = new Vector3(transform.position.x - 1f, transform.position.y + buttonPosY, transform.position.z);
+		currentUIBtns[0] = repairUIBtn;
+		repairUIBtn.setJobName("magicFlowerRevive");
+
+		updateCurrentBtnsAffordable();
+
+		currentPane = UISelectPaneType.magicFlowerMain;
+	}
+
+	public void openMagicFlowerInvigorateBtns()
+	{
+		if (selectedPlot == null)//just for nulchecks are clean
+		{
+			return;
+		}
+
+		if (selectedPlot.getIsJobActive())
+		{
+			openProgressPane(selectedPlot.activeJobInfo.progressPane);
+			return;
+		}
+
+		closeCurrentBtns();
+
+		currentUIBtns = new UILevelBtn[1];
+
+		upgradeUIBtn.parentObj.transform.position = new Vector3(transform.position.x - 1f, transform.position.y + buttonPosY, transform.position.z);
+		currentUIBtns[0] = upgradeUIBtn;
+		upgradeUIBtn.setJobName("magicFlowerInvigorate");
+
+		updateCurrentBtnsAffordable();
+
+		currentPane = UISelectPaneType.magicFlowerMain;
+	}
+
 	void openHuntersLodgeBtns()
 	{
 		if (selectedPlot == null)//just for nulchecks are clean

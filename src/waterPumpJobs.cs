@@ -146,8 +146,8 @@ public class waterPumpJobs : JobPrefab{
 		progressBar.renderer.enabled = false;
 		cancelEffect.Play();
 	}
-	public void onConstructProgress(int progressPercent){
-		updateProgBar(progressPercent);
+	public void onConstructProgress(float progressPercent){
+		updateProgBar(Mathf.RoundToInt(progressPercent));
 		// At 40% the new sprites have alpha 0.4 and the old base has alpha 0.6, so they
 		// cross-fade.
 		Color tmpColor0 = new Color(1.0f,1.0f,1.0f,(float)progressPercent/100f);

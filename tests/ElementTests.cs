@@ -585,3 +585,186 @@ public class TraderTests
 		Assert.True(plot.getIsJobActive());
 	}
 }
+
+public class SpecialElementTests
+{
+	static resourceDrop drinkDropPrefab()
+	{
+		GameObject go = Host.CreatePrefab("DrinkDrop");
+		resourceDrop drop = Scenes.add<resourceDrop>(go);
+		Boot.set(drop, "resourceType", ResourceType.coconutDrink);
+		GameObject input = Boot.child(go, "DropInput", Vector3.zero);
+		Scenes.add<Collider>(input);
+		drop.inputCtrl = Scenes.add<OBLEVIOInputReceiver>(input);
+		drop.inputCtrl.callOnObj = go;
+		Levels.fill(drop, go, 2);
+		return drop;
+	}
+
+	static int task(int index)
+	{
+		return ((TaskManager)UnityEngine.Object.FindObjectOfType(typeof(TaskManager))).levelTasks[index].remainCount;
+	}
+
+	[Fact]
+	public void magicFlowerIsRevivedThenInvigoratedAndItsSubFlowersGrowEco()
+	{
+		Plot[] plots = Play.open(OBLEVIOProfileFieldDifficulty.hard, delegate()
+		{
+			Levels.extra = delegate(LevelManager level)
+			{
+				level.isEcoActive = true;
+				((magicFlowerMainJobs)UnityEngine.Object.FindObjectOfType(typeof(magicFlowerMainJobs))).subFlowers = new magicFlowerOneJobs[] { (magicFlowerOneJobs)UnityEngine.Object.FindObjectOfType(typeof(magicFlowerOneJobs)) };
+			};
+		}, delegate(GameObject p) { return Levels.element<magicFlowerMainJobs>(p, PlotElementType.magicFlowerMain, "openMagicFlowerReviveBtn"); },
+			delegate(GameObject p) { return Levels.element<magicFlowerOneJobs>(p, PlotElementType.magicFlowerOne, "deselectAllPlots"); });
+		magicFlowerMainJobs flower = Play.element<magicFlowerMainJobs>(plots[0]);
+
+		Play.job(plots[0], "repairUIBtn");
+		Assert.True(flower.baseElementDone);
+		Assert.Equal(3000, Play.amount(ResourceType.seeds));
+		Assert.Equal("openMagicFlowerInvigorateBtns", flower.uiFunction);
+		Assert.Equal(UISelectPaneType.magicFlowerMain, Levels.select.getPaneType());
+
+		Play.job(plots[0], "upgradeUIBtn");
+
+		Assert.Equal(1, flower.invigorateIncrement);
+		Assert.Equal(2600, Play.amount(ResourceType.seeds));
+		Assert.Equal(50, Play.amount(ResourceType.eco));
+	}
+
+	[Fact]
+	public void coconutHutIsBuiltAndItsDrinksAreCollectedFromTheDrop()
+	{
+		Plot plot = Play.open(OBLEVIOProfileFieldDifficulty.hard, delegate()
+		{
+			Levels.resources[ResourceType.coconutDrink] = 0;
+			Levels.tasks = new Task[] { Levels.task("coconutDrink", "10"), Levels.task("tent", "99") };
+		}, delegate(GameObject p)
+		{
+			coconutHutJobs hut = Levels.element<coconutHutJobs>(p, PlotElementType.coconutHut, "openCoconutHutBtns");
+			hut.baseElementDone = false;
+			hut.dropPrefab = drinkDropPrefab();
+			hut.dropLocalPos = new Vector3(1f, 0f, -1f);
+			return hut;
+		})[0];
+
+		Play.job(plot, "coconutHutUIBtn");
+		Assert.True(plot.getJobPrefabScript().baseElementDone);
+		Play.job(plot, "drink1UIBtn");
+		resourceDrop drop = (resourceDrop)UnityEngine.Object.FindObjectOfType(typeof(resourceDrop));
+		Assert.Equal(0, Play.amount(ResourceType.coconutDrink));
+		Game.click(drop.inputCtrl.gameObject);
+
+		Assert.Equal(10, Play.amount(ResourceType.coconutDrink));
+		Assert.Equal(99500, Play.amount(ResourceType.money));
+		Host.RunSeconds(0.6f);
+		Assert.Equal(0, task(0));
+	}
+
+	[Fact]
+	public void geyserIsCappedIntervalByIntervalForItsSupplies()
+	{
+		Plot plot = Play.open(OBLEVIOProfileFieldDifficulty.hard, delegate() { Levels.tasks = new Task[] { Levels.task("geyser", "1") }; }, delegate(GameObject p)
+		{
+			geyserJobs geyser = Levels.element<geyserJobs>(p, PlotElementType.geyser, "openGeyserBtns");
+			geyser.jobCost = 40;
+			geyser.maxAgents = 2;
+			geyser.costType = ResourceType.supplies;
+			geyser.intervalCostPerAgent = 10;
+			geyser.spriteFrames = new GameObject[] { geyser.progressBarBg, geyser.iconBlocked, geyser.notAffordableIcon, geyser.spraySprite, geyser.progressBar.gameObject };
+			return geyser;
+		})[0];
+		Game.click(plot.gameObject);
+		Game.click(Levels.select.geyserPane.uiBtns[0].gameObject);
+		Game.click(Levels.select.geyserPane.uiBtns[0].gameObject);
+
+		Assert.True(Host.RunUntil(delegate() { return Play.element<geyserJobs>(plot).isDone; }, 1500));
+		Host.RunSeconds(0.6f);
+
+		Assert.Equal(4960, Play.amount(ResourceType.supplies));
+		Assert.Equal(40, Global.profileManager.getDataInt("levelProgress", 0)[0]);
+	}
+
+	[Fact]
+	public void waterPumpConstructionFadesInThenItsWorkersPumpTheLakeDry()
+	{
+		Plot plot = Play.open(OBLEVIOProfileFieldDifficulty.hard, delegate()
+		{
+			Levels.resources[ResourceType.worker] = 4;
+			Levels.tasks = new Task[] { Levels.task("lakeDrain", "1") };
+		}, delegate(GameObject p)
+		{
+			waterPumpJobs pump = Levels.element<waterPumpJobs>(p, PlotElementType.waterPump, "openWaterPumpPane");
+			pump.baseElementDone = false;
+			pump.jobCost = 20;
+			pump.maxAgents = 2;
+			pump.costType = ResourceType.money;
+			pump.intervalCostPerAgent = 10;
+			AgentJobSideTransform side = pump.jobTransforms[0];
+			side.jobPoints = new AgentJobTransformPoint[] { side.jobPoints[0], side.jobPoints[1], side.jobPoints[0], side.jobPoints[1], side.jobPoints[0] };
+			return pump;
+		})[0];
+		waterPumpJobs pumpJob = Play.element<waterPumpJobs>(plot);
+		Game.click(plot.gameObject);
+		Game.clickButton("waterPumpUIBtn");
+		Assert.True(Host.RunUntil(delegate() { return plot.getJobProgress() > 50f; }, 1500));
+		float alpha = pumpJob.baseSprite1.renderer.material.color.a;
+		Assert.True(alpha > 0.4f && alpha < 1f);
+		Assert.True(Host.RunUntil(delegate() { return pumpJob.baseElementDone; }, 1500));
+
+		Game.click(Levels.select.waterPumpPane.uiBtns[0].gameObject);
+		Assert.True(Host.RunUntil(delegate() { return pumpJob.isDone; }, 1500));
+		Host.RunSeconds(0.6f);
+
+		Assert.Equal(99980, Play.amount(ResourceType.money));
+		Assert.Equal(40, Global.profileManager.getDataInt("levelProgress", 0)[0]);
+	}
+
+	[Fact]
+	public void pumpkinGrowsForItsEco()
+	{
+		Plot plot = Play.open(OBLEVIOProfileFieldDifficulty.hard, delegate()
+		{
+			Levels.tasks = new Task[] { Levels.task("pumpkin", "1") };
+			Levels.extra = delegate(LevelManager level) { level.isEcoActive = true; };
+		}, delegate(GameObject p)
+		{
+			pumpkinJobs pumpkin = Levels.element<pumpkinJobs>(p, PlotElementType.pumpkin, "openPumpkinBtns");
+			pumpkin.baseElementDone = false;
+			return pumpkin;
+		})[0];
+
+		Play.job(plot, "pumpkinUIBtn");
+
+		Assert.Equal(200, Play.amount(ResourceType.eco));
+		Assert.Equal(4200, Play.amount(ResourceType.seeds));
+		Game.click(plot.gameObject);
+		Assert.Equal(UISelectPaneType.none, Levels.select.getPaneType());
+		Host.RunSeconds(0.6f);
+		Assert.Equal(40, Global.profileManager.getDataInt("levelProgress", 0)[0]);
+	}
+
+	[Fact]
+	public void wellIsBuiltIntervalByIntervalForTheWellTask()
+	{
+		Plot plot = Play.open(OBLEVIOProfileFieldDifficulty.hard, delegate() { Levels.tasks = new Task[] { Levels.task("well", "1") }; }, delegate(GameObject p)
+		{
+			wellJobs well = Levels.element<wellJobs>(p, PlotElementType.well, "openWellBtns");
+			well.jobCost = 20;
+			well.maxAgents = 1;
+			well.costType = ResourceType.supplies;
+			well.intervalCostPerAgent = 10;
+			well.spriteFrames = new GameObject[] { well.progressBarBg, well.iconBlocked, well.notAffordableIcon };
+			return well;
+		})[0];
+		Game.click(plot.gameObject);
+		Game.click(Levels.select.wellPane.uiBtns[0].gameObject);
+
+		Assert.True(Host.RunUntil(delegate() { return Play.element<wellJobs>(plot).isDone; }, 1500));
+		Host.RunSeconds(0.6f);
+
+		Assert.Equal(4980, Play.amount(ResourceType.supplies));
+		Assert.Equal(40, Global.profileManager.getDataInt("levelProgress", 0)[0]);
+	}
+}
