@@ -286,10 +286,7 @@ public class NatureTests
 			Levels.extra = delegate(LevelManager level)
 			{
 				level.isEcoActive = true;
-				NavBitField beyondBear = new NavBitField();
-				beyondBear.bitVal = 2;
-				beyondBear.agentTypes = new ResourceType[] { ResourceType.worker };
-				level.navBitFields = new NavBitField[] { beyondBear };
+				TerrainTests.navLayer(2)(level);
 			};
 		}, bear)[0];
 
@@ -304,6 +301,27 @@ public class NatureTests
 		Assert.Equal(2, Global.levelManager.getAgentsOfType(ResourceType.worker)[0].navAgent.walkableMask);
 		Host.RunSeconds(1f);
 		Assert.Equal(40, Global.profileManager.getDataInt("levelProgress", 0)[0]);
+	}
+
+	[Fact]
+	public void shotBearCostsEcoAndStillOpensTheWay()
+	{
+		Plot plot = Play.open(OBLEVIOProfileFieldDifficulty.hard, delegate()
+		{
+			Levels.extra = delegate(LevelManager level)
+			{
+				level.isEcoActive = true;
+				TerrainTests.navLayer(2)(level);
+			};
+		}, bear)[0];
+
+		Play.job(plot, "shootUIBtn");
+
+		Assert.True(Play.element<animalJobs>(plot).isRemoved);
+		Assert.Equal(1, Global.levelManager.animalsShotCount);
+		Assert.Equal(0, Global.levelManager.animalsScaredCount);
+		Assert.Equal(-5, Play.amount(ResourceType.eco));
+		Assert.Equal(2, Global.levelManager.levelHomeAgent.walkableMask);
 	}
 
 	[Fact]
@@ -333,7 +351,7 @@ public class NatureTests
 
 public class TerrainTests
 {
-	static Action<LevelManager> navLayer(int bit)
+	public static Action<LevelManager> navLayer(int bit)
 	{
 		return delegate(LevelManager level)
 		{
@@ -766,5 +784,50 @@ public class SpecialElementTests
 
 		Assert.Equal(4980, Play.amount(ResourceType.supplies));
 		Assert.Equal(40, Global.profileManager.getDataInt("levelProgress", 0)[0]);
+	}
+
+	[Fact]
+	public void weightedTileIsLoadedToItsExactWeightAndRaisesTheStoneWallAndBridge()
+	{
+		Plot plot = Play.open(OBLEVIOProfileFieldDifficulty.hard, delegate()
+		{
+			Levels.tasks = new Task[] { Levels.task("stoneWall", "1"), Levels.task("tent", "99") };
+			Levels.extra = delegate(LevelManager level)
+			{
+				TerrainTests.navLayer(8)(level);
+				GameObject wallObj = Scenes.obj(null, "StoneWall", Vector3.zero);
+				StoneWall wall = Scenes.add<StoneWall>(wallObj);
+				Levels.fill(wall, wallObj, 2);
+				GameObject bridgeObj = Scenes.obj(null, "StoneBridge", Vector3.zero);
+				StoneBridge bridge = Scenes.add<StoneBridge>(bridgeObj);
+				Levels.fill(bridge, bridgeObj, 2);
+				bridge.navBitValueLocked = 8;
+				wall.doneEffect.callbackOnObjWhenDone = bridgeObj;
+				((weightedTileJobs)UnityEngine.Object.FindObjectOfType(typeof(weightedTileJobs))).totalDoneEffect.callbackOnObjWhenDone = wallObj;
+				level.GetComponent<TaskManager>().level40StoneWall = wall;
+			};
+		}, delegate(GameObject p)
+		{
+			weightedTileJobs tile = Levels.element<weightedTileJobs>(p, PlotElementType.weightedTile, "openWeightedTilePane");
+			tile.requiredResourceCount = 50;
+			tile.weightSprites = new GameObject[] { tile.tileSprite, tile.groundFrontSprite, tile.groundBackSprite, tile.iconBlocked };
+			tile.maxWeightPos = new Vector3(0f, -2f, 0f);
+			return tile;
+		})[0];
+		weightedTileJobs tileJob = Play.element<weightedTileJobs>(plot);
+
+		Play.job(plot, "weightedTileAddBtn", "weightedTileAdd3Btn");
+		Assert.Equal(100, tileJob.currentResourceCount);
+		Assert.Equal(4900, Play.amount(ResourceType.seeds));
+		Assert.False(tileJob.isDone);
+
+		Play.job(plot, "weightedTileRemoveBtn", "weightedTileRemove2Btn");
+		Play.allHome();
+
+		Assert.True(tileJob.isDone);
+		Assert.Equal(4950, Play.amount(ResourceType.seeds));
+		Host.RunSeconds(0.6f);
+		Assert.Equal(8, Global.levelManager.levelHomeAgent.walkableMask);
+		Assert.Equal(0, task(0));
 	}
 }

@@ -314,8 +314,8 @@ public static class Levels
 		{ "drink1UIBtn", "OnBtnDrink drinkCreate 10" }, { "drink2UIBtn", "OnBtnDrink drinkCreate 20" }, { "drink3UIBtn", "OnBtnDrink drinkCreate 30" },
 		{ "weightedTileAddBtn", "openWeightedTileAddPane" }, { "weightedTileRemoveBtn", "openWeightedTileRemovePane" },
 		{ "weightedTileAdd1Btn", "OnBtnWeightedTileAddAmount weightedTileAdd 10" }, { "weightedTileAdd2Btn", "OnBtnWeightedTileAddAmount weightedTileAdd 50" },
-		{ "weightedTileAdd3Btn", "OnBtnWeightedTileAddAmount weightedTileAdd 100" }, { "weightedTileRemove1Btn", "OnBtnWeightedTileRemoveAmount weightedTileRemove 10" },
-		{ "weightedTileRemove2Btn", "OnBtnWeightedTileRemoveAmount weightedTileRemove 50" }, { "weightedTileRemove3Btn", "OnBtnWeightedTileRemoveAmount weightedTileRemove 100" },
+		{ "weightedTileAdd3Btn", "OnBtnWeightedTileAddAmount weightedTileAdd 100" }, { "weightedTileRemove1Btn", "OnBtnWeightedTileRemoveAmount weightedTileRemove -10" },
+		{ "weightedTileRemove2Btn", "OnBtnWeightedTileRemoveAmount weightedTileRemove -50" }, { "weightedTileRemove3Btn", "OnBtnWeightedTileRemoveAmount weightedTileRemove -100" },
 		{ "waterPumpUIBtn", "OnBtnWaterPump waterPumpConstruct" }, { "pumpkinUIBtn", "OnBtnPumpkin pumpkinGrow" },
 		{ "miningAddWorkerUIBtn", "OnAddWorkerMining" }, { "miningRemoveWorkerUIBtn", "OnRemoveWorkerMining" }, { "AddWorker", "OnAddWorkerProgressive" }
 	};
