@@ -131,7 +131,7 @@ public class HousingTests
 
 public class BuildingTests
 {
-	static Func<GameObject, JobPrefab> built<T>(PlotElementType type, string uiFunction) where T : JobPrefab
+	public static Func<GameObject, JobPrefab> built<T>(PlotElementType type, string uiFunction) where T : JobPrefab
 	{
 		return delegate(GameObject plot) { return Levels.element<T>(plot, type, uiFunction); };
 	}
@@ -515,7 +515,7 @@ public class MineAndShamanTests
 		Assert.Equal(0, Play.amount(ResourceType.income));
 	}
 
-	static Boost boostPrefab()
+	public static Boost boostPrefab()
 	{
 		GameObject go = Host.CreatePrefab("Boost");
 		Boost boost = Scenes.add<Boost>(go);

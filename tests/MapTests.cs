@@ -150,6 +150,28 @@ public class MapTests
 		openMap(delegate(OBLEVIOProfileManager profiles, int profile) { profiles.setDataBool(profile, "runEndTut", 0, true); });
 		Assert.Equal(new Vector3(0f, 0f, -9f), MapScenes.map.endTutManager.panels[0].transform.position);
 		Assert.False(Global.profileManager.getDataBool("runEndTut", 0)[0]);
+		Host.RunSeconds(1f);
+		Game.click(MapScenes.map.endTutManager.gameObject);
+		Assert.True(MapScenes.map.endTutManager.tutorialSkipped);
+	}
+
+	[Fact]
+	public void mapsTutorialLetsOnlyTheMapsButtonThroughAndEndsWhenTheMapsAreOpen()
+	{
+		openMap();
+		TutorialManager tutorial = MapScenes.map.mapsTutManager;
+		MapScenes.map.SendMessage("runMapsTutorial", Global.profileManager.getActiveProfileIndex(), SendMessageOptions.RequireReceiver);
+		Assert.Equal(18f, tutorial.transform.position.z);
+		Host.RunSeconds(1f);
+		Game.click(MapScenes.map.playBtnInput.gameObject);
+		Assert.True(tutorial.panels[0]);
+
+		Game.click(MapScenes.map.mapsBtnInput.gameObject);
+		Host.RunSeconds(1f);
+
+		Assert.False(tutorial.panels[0]);
+		Assert.Equal(42f, tutorial.transform.position.z);
+		Assert.DoesNotContain("level01", Host.levelsLoaded);
 	}
 }
 
