@@ -8,9 +8,7 @@ public class CutsceneTests
 	public void lakeCutsceneWaitsForTheChoiceSavesItAndGoesToTheMap()
 	{
 		string saves = MapTests.openMap();
-		Global.mainCtrl.openCutsceneLevel("cutscene004SE");
-		Game.runUntilLoaded("cutscene004SE");
-		OBLEVIOCutscene cutscene = (OBLEVIOCutscene)Object.FindObjectOfType(typeof(OBLEVIOCutscene));
+		OBLEVIOCutscene cutscene = open("cutscene004SE");
 		Assert.Equal(-7.149486f, Scenes.objects["SkipGroup"].transform.position.y, 3);
 
 		Game.click(cutscene.gameObject);
@@ -31,8 +29,7 @@ public class CutsceneTests
 	public void skipEndsTheCutsceneAndTheTrophyRoomComesFirst()
 	{
 		MapTests.openMap(delegate(OBLEVIOProfileManager profiles, int profile) { profiles.setDataBool(profile, "trophiesAchieved", 0, true); });
-		Global.mainCtrl.openCutsceneLevel("cutscene004SE");
-		Game.runUntilLoaded("cutscene004SE");
+		open("cutscene004SE");
 
 		Game.clickButton("OnBtnSkip");
 
@@ -45,9 +42,7 @@ public class CutsceneTests
 	public void endingCutsceneRunsOnTimeAndSetsTheEndTutorial()
 	{
 		MapTests.openMap();
-		Global.mainCtrl.openCutsceneLevel("cutscene007");
-		Game.runUntilLoaded("cutscene007");
-		OBLEVIOCutscene cutscene = (OBLEVIOCutscene)Object.FindObjectOfType(typeof(OBLEVIOCutscene));
+		OBLEVIOCutscene cutscene = open("cutscene007");
 		Game.click(cutscene.gameObject);
 		Assert.Equal(0, cutscene.getActivePanelIndex());
 
@@ -57,6 +52,50 @@ public class CutsceneTests
 		Game.runUntilLoaded("levelMap");
 
 		Assert.Equal(new Vector3(0f, 0f, -9f), MapScenes.map.endTutManager.panels[0].transform.position);
+	}
+
+	static OBLEVIOCutscene open(string name)
+	{
+		Global.mainCtrl.openCutsceneLevel(name);
+		Game.runUntilLoaded(name);
+		return (OBLEVIOCutscene)Object.FindObjectOfType(typeof(OBLEVIOCutscene));
+	}
+
+	[Fact]
+	public void introFadesJumpAheadToTheLastPanels()
+	{
+		MapTests.openMap();
+		OBLEVIOCutscene cutscene = open("cutscene001");
+		Game.click(cutscene.gameObject);
+		Assert.Equal(1, cutscene.getActivePanelIndex());
+
+		Host.RunSeconds(2.1f);
+		Assert.Equal(8, cutscene.getActivePanelIndex());
+		Host.RunSeconds(2.1f);
+		Assert.Equal(9, cutscene.getActivePanelIndex());
+		Game.click(cutscene.gameObject);
+
+		Assert.Equal("levelMap", Host.levelsLoaded[Host.levelsLoaded.Count - 1]);
+	}
+
+	[Fact]
+	public void timedPanelIgnoresClicksAndTheNextTakesThemOnlyAfterItsFade()
+	{
+		MapTests.openMap();
+		OBLEVIOCutscene cutscene = open("cutscene005");
+		Game.click(cutscene.gameObject);
+		Game.click(cutscene.gameObject);
+		Assert.Equal(1, cutscene.getActivePanelIndex());
+
+		Host.RunSeconds(1.1f);
+		Assert.Equal(2, cutscene.getActivePanelIndex());
+		Game.click(cutscene.gameObject);
+		Host.RunSeconds(1.5f);
+		Assert.Equal(2, cutscene.getActivePanelIndex());
+		Host.RunSeconds(0.6f);
+		Game.click(cutscene.gameObject);
+
+		Assert.Equal("levelMap", Host.levelsLoaded[Host.levelsLoaded.Count - 1]);
 	}
 }
 
