@@ -815,6 +815,10 @@ public class SpecialElementTests
 			return tile;
 		})[0];
 		weightedTileJobs tileJob = Play.element<weightedTileJobs>(plot);
+		Game.click(plot.gameObject);
+		Game.clickButton("weightedTileRemoveBtn");
+		Assert.Equal(UILevelBtnActivity.inactive, Levels.select.weightedTileRemove1Btn.getActivityState());
+		Game.clickButton("backUIBtn");
 
 		Play.job(plot, "weightedTileAddBtn", "weightedTileAdd3Btn");
 		Assert.Equal(100, tileJob.currentResourceCount);
