@@ -194,8 +194,8 @@ public class OBLEVIOInputManager : MonoBehaviour
 				{
 					this.receiversDownOn[i].OnInputUpMiss(this.useInputTags[i] );
 				}
-				// A receiver that was left during the press gets an up miss.
-				if(this.receiversDownOnMissed[i] != null )
+				// A receiver that was left during the press gets an up miss, unless it just got one.
+				if(this.receiversDownOnMissed[i] != null && this.receiversDownOnMissed[i] != this.receiversDownOn[i])
 				{
 					this.receiversDownOnMissed[i].OnInputUpMiss(this.useInputTags[i] );
 				}

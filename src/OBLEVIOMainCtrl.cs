@@ -140,8 +140,7 @@ public class OBLEVIOMainCtrl : MonoBehaviour
 	{					
 		
 		// On suspend during a started, unpaused, unfinished level, the level menu is opened
-		// without pausing. On the next resume the scene is paused. The flag is not reset on
-		// resume.
+		// without pausing. The next resume pauses the scene and clears the flag.
 		if(state && Global.levelManager != null && Global.levelManager.uiManager.uiTimeManager  != null)
 		{
 			this.loadMenuOnUnpause  = true; 	
@@ -165,6 +164,7 @@ public class OBLEVIOMainCtrl : MonoBehaviour
 		}
 		else if(this.loadMenuOnUnpause)
 		{
+			this.loadMenuOnUnpause  = false;
 			this.setScenePause(true);
 		}
 	}

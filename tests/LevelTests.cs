@@ -257,7 +257,7 @@ public class LevelMenuTests
 	}
 
 	[Fact]
-	public void suspendDuringAStartedLevelOpensTheMenuAndResumePauses()
+	public void suspendDuringAStartedLevelOpensTheMenuAndOnlyTheNextResumePauses()
 	{
 		LevelTests.openLevel();
 		Host.SendApplicationMessage("OnApplicationPause", true);
@@ -273,5 +273,12 @@ public class LevelMenuTests
 		Assert.False(Global.levelManager.uiManager.uiTimeManager.isPaused);
 		Host.SendApplicationMessage("OnApplicationPause", false);
 		Assert.True(Global.levelManager.uiManager.uiTimeManager.isPaused);
+
+		Game.clickButton("OnBtnLevelMap");
+		Game.clickButton("OnBtnMapYes");
+		Game.runUntilLoaded("levelMap");
+		Host.SendApplicationMessage("OnApplicationPause", true);
+		Host.SendApplicationMessage("OnApplicationPause", false);
+		Assert.True(MapScenes.map.ambientSFX.getIsPlaying());
 	}
 }

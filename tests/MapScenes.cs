@@ -110,6 +110,7 @@ public static class MapScenes
 		map.secretLvl1TutManager = Tutorials.make("Secret1Tut", TutorialStart.onCall, TutorialAdvance.click);
 		map.secretLvl2TutManager = Tutorials.make("Secret2Tut", TutorialStart.onCall, TutorialAdvance.click);
 		Levels.fill(map, root, 1);
+		map.ambientSFX.setClip(new AudioClip("ambient"), true);
 	}
 
 	/// <summary>Two pieces that belong side by side, 2 apart, lying 8 apart.</summary>

@@ -177,13 +177,19 @@ public class MapTests
 
 public class PuzzleTests
 {
-	[Fact]
-	public void draggingPiecesTogetherSolvesThePuzzleAndOkSavesIt()
+	static string openFirstMapsPuzzle()
 	{
 		string saves = MapTests.openMap(delegate(OBLEVIOProfileManager profiles, int profile) { profiles.setDataBool(profile, "mapsFound", 0, true); });
 		Game.clickButton("OnBtnMaps");
 		Game.clickButton("OnSolveMap1Btn");
 		Game.runUntilLoaded("puzzleHotSprings");
+		return saves;
+	}
+
+	[Fact]
+	public void draggingPiecesTogetherSolvesThePuzzleAndOkSavesIt()
+	{
+		string saves = openFirstMapsPuzzle();
 		PuzzleManager manager = (PuzzleManager)Object.FindObjectOfType(typeof(PuzzleManager));
 
 		Game.drag(manager.puzzlePieces[0].gameObject, new Vector3(2.2f, 0.3f, 0f));
@@ -198,6 +204,17 @@ public class PuzzleTests
 		Assert.Contains("puzzlesComplete\tbool\tTrue False False False", File.ReadAllLines(Path.Combine(saves, "profile0.txt")));
 		Assert.Contains("secretLevelsReveal\tbool\tTrue False False False", File.ReadAllLines(Path.Combine(saves, "profile0.txt")));
 		Assert.Equal("levelMap", Host.levelsLoaded[Host.levelsLoaded.Count - 1]);
+	}
+
+	[Fact]
+	public void aPieceDraggedPastTheFieldEdgeStopsThereAndIsBackAtItsDepth()
+	{
+		openFirstMapsPuzzle();
+		PuzzlePiece piece = ((PuzzleManager)Object.FindObjectOfType(typeof(PuzzleManager))).puzzlePieces[0];
+
+		Game.drag(piece.gameObject, new Vector3(-13f, 0f, 0f));
+
+		Assert.True(new Vector3(-11.5f, 0f, 0f) == piece.transform.position);
 	}
 
 	[Fact]
