@@ -147,7 +147,7 @@ public class ExtrasTests
 		Host.RunSeconds(0.2f);
 		SGCtrl guide = (SGCtrl)Object.FindObjectOfType(typeof(SGCtrl));
 		Assert.Equal(new Vector3(3.25f, 0f, -0.5f), guide.levelPages[3].transform.localPosition);
-		Assert.Equal("Secret level 4", guide.levelPages[3].levelText.getText());
+		Assert.Equal("Level 4", guide.levelPages[3].levelText.getText());
 
 		Game.click(guide.levelBtns[4].gameObject);
 		Assert.Equal(3, guide.activeLevelIndex);

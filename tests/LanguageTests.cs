@@ -4,29 +4,36 @@ using Xunit;
 public class LanguageTests
 {
 	static readonly string[] german = { "menuStart\tStarten", "EasyMode_Text\tLeicht", "HardMode_Text\tSchwer" };
+	static readonly string[] buttons = { "OnBtnDutch", "OnBtnFrench", "OnBtnGerman", "OnBtnJapanese", "OnBtnItalian", "OnBtnPortuguese", "OnBtnSpanish", "OnBtnEnglish" };
+	static readonly string[] starts = { "Starten", "Commencer", "Starten", "スタート", "Inizia", "Iniciar", "Empezar", "Start" };
 
 	[Fact]
-	public void languageButtonReloadsTheTextAndRefreshesEveryText()
+	public void everyLanguageButtonLoadsItsShippedTextWithEveryEnglishIdAndRefreshesEveryText()
 	{
-		string data = Game.dataWithLanguage("DE", german);
-		System.IO.File.WriteAllLines(System.IO.Path.Combine(data, "config.txt"), new string[] { "cheats off", "EN", string.Empty });
-		MenuTests.toMainMenu(null, null, data);
-		MenuTests.createProfile("Sam", "OnBtnDifficultyEasy");
-		Assert.Equal("Sam - Easy", Game.text("ProfileNameText"));
+		MenuTests.toMainMenu();
 		OBLEVIOText start = null;
 		Host.Build(delegate()
 		{
 			GameObject panel = Scenes.obj(null, "LanguagePanel", Vector3.zero);
 			Scenes.add<ChangeTextLanguage>(panel);
-			Scenes.button(panel, "OnBtnGerman", panel);
+			foreach(string button in buttons)
+			{
+				Scenes.button(panel, button, panel);
+			}
 			start = Boot.text(panel, "StartText", "getTextFromID->menuStart");
 		});
-		Assert.Equal("Start", start.textMesh.text);
+		string[] english = System.IO.File.ReadAllLines(System.IO.Path.Combine(Game.dataPath, "gameTextEN.txt"));
 
-		Game.clickButton("OnBtnGerman");
-
-		Assert.Equal("Starten", start.textMesh.text);
-		Assert.Equal("Starten", Global.gameText.getText("getTextFromID->menuStart"));
+		for(int i = 0; i < buttons.Length; i++)
+		{
+			Game.clickButton(buttons[i]);
+			Assert.Equal(starts[i], start.textMesh.text);
+			for(int line = 2; line < english.Length; line++)
+			{
+				Global.gameText.getText("getTextFromID->" + english[line].Split('\t')[0]);
+			}
+		}
+		Assert.DoesNotContain(Host.log, delegate(string line) { return line.Contains("does not exist"); });
 	}
 
 	[Fact]
