@@ -57,6 +57,7 @@ public class DialogOptions : MonoBehaviour
             break;
 
             case OBLEVIODisplayChangeError.fullResSmall:
+                checkBoxObj.setState(false);
             break;
             }
         }

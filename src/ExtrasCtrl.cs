@@ -24,10 +24,9 @@ public class ExtrasCtrl : MonoBehaviour
 	
 	private void OnBtnExplorer()
 	{
-		// The path is built from the current user name. Process.Start opens that folder with the
+		// The system gives the user's documents folder. Process.Start opens that folder with the
 		// shell.
-		string userName = System.Environment.UserName;
-		System.Diagnostics.Process.Start(@"c:\Users\" + userName + @"\Documents");
+		System.Diagnostics.Process.Start(System.Environment.GetFolderPath(System.Environment.SpecialFolder.MyDocuments));
 	}
 	
 	private void OnBtnArt()

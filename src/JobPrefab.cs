@@ -191,10 +191,10 @@ public class JobPrefab : MonoBehaviour
 
 		int agentsInvolved = usePlotAgents.Length;
 		int totalResAmountCheck = demoResourceReturnAmount;
-		// Integer split rounded to nearest, e.g. 10 over 3 agents gives 3 each, with the last
-		// getting 3 plus the leftover 1. Divides by zero when no agents are at the plot, and the
-		// float result then rounds to an undefined int.
-		int sharedRemainingAmount = Mathf.RoundToInt((float)totalResAmountCheck / (float)agentsInvolved); //the amount each agent receives
+		// Integer split rounded down, e.g. 10 over 3 agents gives 3 each, with the last getting 3
+		// plus the leftover 1. Divides by zero when no agents are at the plot, and the float
+		// result then floors to an undefined int.
+		int sharedRemainingAmount = Mathf.FloorToInt((float)totalResAmountCheck / (float)agentsInvolved); //the amount each agent receives
 		
 		for(int i = 0; i < agentsInvolved; i++)
 		{

@@ -994,9 +994,8 @@ public class LevelManager : MonoBehaviour
 			}
 		}
 		
-		// Adds rather than ORs, so unlocking a layer that is already active would corrupt the
-		// mask. Only the lookup guards this, not an isActive check.
-		levelHomeAgent.walkableMask += navLayerBitVal;
+		// ORs, so unlocking a layer that is already active leaves the mask as it is.
+		levelHomeAgent.walkableMask |= navLayerBitVal;
 		
 		// Plots are rechecked because newly walkable areas can unblock them.
 		checkPlotsForBlock();

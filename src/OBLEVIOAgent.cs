@@ -117,6 +117,8 @@ public class OBLEVIOAgent : MonoBehaviour
 
 		if (levelManager.boostManager.agentMoveBoostActive) {
 			if (!boostMoveParticle.isPlaying) boostMoveParticle.Play();
+		} else if (boostMoveParticle.isPlaying) {
+			boostMoveParticle.Stop();
 		}
 
 		// within a certain threshold, we treat the agent as being at the target position
@@ -322,8 +324,7 @@ public class OBLEVIOAgent : MonoBehaviour
 		
 		NavMeshPath calcPath = new NavMeshPath();
 		if (getResourceFromHome) {
-			// Starts at 0, so a leg whose CalculatePath fails adds nothing instead of returning
-			// -1.
+			// Starts at 0 and adds both legs; a leg whose CalculatePath fails returns -1.
 			calcPathDistance = 0f;
 
 			// First construct the path to resource/home and add the distance to calc path distance
@@ -336,6 +337,8 @@ public class OBLEVIOAgent : MonoBehaviour
 				{
 					calcPathDistance += Vector3.Distance(calcPath.corners[i-1], calcPath.corners[i]);
 				}
+			} else {
+				return -1f;
 			}
 			
 			// Then construct the path to the job point office and add the distance to calc path distance
@@ -348,6 +351,8 @@ public class OBLEVIOAgent : MonoBehaviour
 				{
 					calcPathDistance += Vector3.Distance(calcPath.corners[i-1], calcPath.corners[i]);
 				}
+			} else {
+				return -1f;
 			}
 		} else {
 			if ( navAgent.CalculatePath(targetPos, calcPath) ) {
@@ -635,8 +640,8 @@ public class OBLEVIOAgent : MonoBehaviour
 	
 	public void addNavBitFieldVal(int val)
 	{
-		// Adding rather than OR-ing: adding a bit that is already set changes other bits.
-		navAgent.walkableMask += val;
+		// OR-ing, so adding a bit that is already set changes no other bits.
+		navAgent.walkableMask |= val;
 	}
 	#endregion
 	

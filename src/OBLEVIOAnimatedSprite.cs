@@ -110,9 +110,9 @@ public class OBLEVIOAnimatedSprite : MonoBehaviour
 			
 			checkPlayAudio();
 			
-			// Reaching the last index already counts as the end, so loop restarts without showing
-			// the last image.
-			if (activeFrame >= animImages.Length-1 || activeFrame < 0) {
+			// Passing the last index counts as the end, so the last image is shown before a loop
+			// restarts.
+			if (activeFrame > animImages.Length-1 || activeFrame < 0) {
 				sfxClipPlayed = false;
 				
 				switch (wrapMode)

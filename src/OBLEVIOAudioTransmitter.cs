@@ -18,9 +18,9 @@ public class OBLEVIOAudioTransmitter : MonoBehaviour
 		
 		if (gameSettings == null) {
 			Debug.LogWarning("ERROR: No OBLEVIOGameSettings object found; AudioTransmitter name -> "+name);
+		} else {
+			OnVolumeUpdate();
 		}
-
-		OnVolumeUpdate();
 		audioTrack.loop = isLoop;
 	}
 	

@@ -179,6 +179,7 @@ public class OBLEVIOCutscene : MonoBehaviour {
 	
 	void OnBtnSkip() {
 		if(this.useSkipToPanel) {
+			timeSinceLast = 0f;
 			advanceToPanel(this.skipToPanelIndex);		
 		} else {
 			endCutscene();	

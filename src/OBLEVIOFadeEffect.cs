@@ -37,12 +37,12 @@ public class OBLEVIOFadeEffect : MonoBehaviour {
 	
 	void Update() {
 		if (!this.isPaused && this.isPlaying && !this.fadePaused) {
-			Color currentColor = this.fadeSprite.renderer.material.GetColor(this.colorName);
+			Color currentColor = this.getCurrentColor();
 			float alphaMinPerc = (float)alphaMin/255f;
 			float alphaMaxPerc = (float)alphaMax/255f;
 			float newAlpha = Mathf.Clamp(currentColor.a + ((Time.deltaTime/fadeTimePerDirection)*fadeDirections[directionIndex]), alphaMinPerc, alphaMaxPerc);
 			currentColor = new Color(currentColor.r, currentColor.g, currentColor.b, newAlpha);
-			this.fadeSprite.renderer.material.SetColor(this.colorName, currentColor);
+			this.setCurrentColor(currentColor);
 			
 			bool foundLimit = false;
 			// Any other direction value never reaches a limit, so the fade stays on that step.
@@ -84,8 +84,8 @@ public class OBLEVIOFadeEffect : MonoBehaviour {
 		this.isPlaying = true;
 		this.fadePaused = false;
 		
-		// "color" is written through material.color, but Update always reads and writes through
-		// GetColor and SetColor with colorName.
+		// "color" is written through material.color, as Update reads and writes it through
+		// getCurrentColor and setCurrentColor.
 		if (this.colorName == "color") {
 			this.fadeSprite.renderer.material.color = this.startColor;
 		} else {

@@ -75,10 +75,10 @@ public class OBLEVIOInputText : MonoBehaviour
 		int useFontSize = Mathf.RoundToInt( this.baseFontSize * ( Camera.main.pixelHeight/ this.basedOnScreenSizeOf.y));
 		GUI.skin.textField.fontSize = useFontSize ;					
 		Vector2 useSize =  this.boxSize * ( Camera.main.pixelHeight/ this.basedOnScreenSizeOf.y);
-		Vector2 spaceSize =  GUI.skin.label.CalcSize(new GUIContent(this.editString));			
+		Vector2 spaceSize =  GUI.skin.textField.CalcSize(new GUIContent(this.editString));			
 		// Shrinks the font when the current text is wider than maxFontSpaceX. Example: 200 / 400
-		// gives mod 0.5, so 40 becomes 20. Width is measured with the label style, not the text
-		// field style.
+		// gives mod 0.5, so 40 becomes 20. Width is measured with the text field style, whose font
+		// and size were just set.
 		float mod =this.maxFontSpaceX / spaceSize.x;
 		
 		

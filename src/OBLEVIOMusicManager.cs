@@ -106,6 +106,8 @@ public class OBLEVIOMusicManager : MonoBehaviour {
 			audioTracks[open].volume = 0;
         }
         else {
+			// A track freed by an immediate stop may still hold the direction of its old fade.
+			fadeDirection[open] = 0;
 			audioTracks[open].volume = gameSettings.getMusicVolume();
         }
 		audioTracks[open].Play();

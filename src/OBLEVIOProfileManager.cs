@@ -60,10 +60,11 @@ public class OBLEVIOProfileManager:MonoBehaviour
 					filePathOldUse = Global.OBLEVIOPersistentDataPathOld + sProfilePath + profileTestCount + sProfileFileFormat;
 					filePathUse = Global.OBLEVIOPersistentDataPath + sProfilePath + profileTestCount + sProfileFileFormat;
 					
-					if(File.Exists(filePathOldUse) && !File.Exists(filePathUse))
+					if(File.Exists(filePathOldUse))
 					{
 						// Copies the profile files.  Overwrite is not allowed for profile files.
-						File.Copy(filePathOldUse, filePathUse);
+						if(!File.Exists(filePathUse))
+							File.Copy(filePathOldUse, filePathUse);
 					}
 					else
 					{
@@ -86,9 +87,10 @@ public class OBLEVIOProfileManager:MonoBehaviour
 						filePathBackupUse = Global.OBLEVIOPersistentDataPath + sProfilePathBackup + profileTestCount + sProfileFileFormat;
 						
 						// Copy the backup profile
-						if(File.Exists(filePathBackupOldUse) && !File.Exists(filePathBackupUse))
+						if(File.Exists(filePathBackupOldUse))
 						{
-							File.Copy(filePathBackupOldUse, filePathBackupUse);
+							if(!File.Exists(filePathBackupUse))
+								File.Copy(filePathBackupOldUse, filePathBackupUse);
 						}
 						else
 						{
@@ -107,7 +109,7 @@ public class OBLEVIOProfileManager:MonoBehaviour
 			
 			// Written even when there was no old folder, so this check is not repeated on later
 			// launches.
-			File.CreateText(dataCheckedFile);
+			File.CreateText(dataCheckedFile).Close();
 		} //end if - windows or OSX
 	}//end method
 
@@ -168,7 +170,7 @@ public class OBLEVIOProfileManager:MonoBehaviour
 					{
 						using (StreamReader actProReader = File.OpenText(filePathUse))
 						{
-							activeName = actProReader.ReadLine().Trim();
+							activeName = (actProReader.ReadLine() ?? string.Empty).Trim();
 						}
 					} //end if - first profile
 				} //end if - activeName is null or empty
@@ -185,7 +187,7 @@ public class OBLEVIOProfileManager:MonoBehaviour
 					{
 						using (StreamReader actProReader = File.OpenText(filePathBackupUse))
 						{
-							activeName = actProReader.ReadLine().Trim();
+							activeName = (actProReader.ReadLine() ?? string.Empty).Trim();
 						}
 					} //end if - first profile
 				} //end if - activeName is null or empty
@@ -246,12 +248,12 @@ public class OBLEVIOProfileManager:MonoBehaviour
 					returnBool = true;
 					
 					// Gets the name of the profile - name of the field will be checked and repaired by the backup profile if it gets corrupted
-					profiles[p].name = profileReader.ReadLine().Trim();
+					profiles[p].name = (profileReader.ReadLine() ?? string.Empty).Trim();
 	
 					//if profile name is corrupted, use the backup name
 					if((profiles[p].name == null) || (profiles[p].name == string.Empty))
 					{
-						profiles[p].name = backUpProfileReader.ReadLine().Trim();
+						profiles[p].name = (backUpProfileReader.ReadLine() ?? string.Empty).Trim();
 						
 						//if profile name is still corrupted, mark profile to be deleted
 						if((profiles[p].name == null) || (profiles[p].name == string.Empty))
@@ -271,13 +273,13 @@ public class OBLEVIOProfileManager:MonoBehaviour
 					}
 					
 					// Get the difficulty of the profile
-					profiles[p].difficulty = stringToDifficulty(profileReader.ReadLine().Trim());
+					profiles[p].difficulty = stringToDifficulty((profileReader.ReadLine() ?? string.Empty).Trim());
 					
 					//if profile difficulty is corrupted, use the backup difficulty
 					if(profiles[p].difficulty == OBLEVIOProfileFieldDifficulty.corrupt)
 					{
 						profiles[p].difficulty =
-							stringToDifficulty(backUpProfileReader.ReadLine().Trim());
+							stringToDifficulty((backUpProfileReader.ReadLine() ?? string.Empty).Trim());
 						if(profiles[p].difficulty == OBLEVIOProfileFieldDifficulty.corrupt)
 						{
 							deleteThisProfileIndex.Add(p);
@@ -986,8 +988,8 @@ public class OBLEVIOProfileManager:MonoBehaviour
 			}
 		}
 		
-		//update activeProfileIndex if necessary
-		if(profileIndex < activeProfileIndex)
+		//update activeProfileIndex if necessary; a force-deleted active last profile leaves the new last one active
+		if(profileIndex < activeProfileIndex || activeProfileIndex >= profileCount)
 		{
 			activeProfileIndex--;
 		}

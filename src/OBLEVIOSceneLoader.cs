@@ -98,7 +98,8 @@ public class OBLEVIOSceneLoader : MonoBehaviour
 	
 	public void loadSceneAdditive(string sceneName, bool showLoadScreen, bool clickToContinue, bool showLoadBar)
 	{
-		// "none" in slot 0 is the marker for no extra scenes; loadSceneWork checks only that slot.
+		// "none" in slot 0 is the marker for no extra scenes; loadSceneWork checks only that slot, or
+		// an empty array.
 		string[] nullArr = new string[1];
 		nullArr[0] = "none";
 		loadSceneWork(sceneName, nullArr, showLoadScreen, clickToContinue, showLoadBar, true);
@@ -197,7 +198,7 @@ public class OBLEVIOSceneLoader : MonoBehaviour
 			// One unit for the main scene, plus one for each extra scene below.
 			totalAsyncLoad = 1.0f;
 			
-			if(additiveScenes[0] != "none")
+			if(additiveScenes.Length > 0 && additiveScenes[0] != "none")
 			{
 				additiveAsyncLoads = new AsyncOperation[additiveScenes.Length];
 				for(int loop=0;loop<additiveScenes.Length;loop++)
@@ -222,7 +223,7 @@ public class OBLEVIOSceneLoader : MonoBehaviour
 			{
 				Application.LoadLevel(sceneName);
 			}
-			if(additiveScenes[0] != "none")
+			if(additiveScenes.Length > 0 && additiveScenes[0] != "none")
 			{
 				for(int loop=0;loop<additiveScenes.Length;loop++)
 				{

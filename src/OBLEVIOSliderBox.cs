@@ -116,8 +116,7 @@ public class OBLEVIOSliderBox : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Copies only images, texts and select colors; images, selectImages and button data stay
-	/// unset.
+	/// Copies the images, texts, select colors and button data of each entry.
 	/// </summary>
 	public void setElementsInfo(OBLEVIOSliderBoxElementInfo[] infoTemplate)
 	{
@@ -152,6 +151,22 @@ public class OBLEVIOSliderBox : MonoBehaviour
 				{
 					elementsInfo[loopA].textSelectColors[loopB] = infoTemplate[loopA].textSelectColors[loopB];
 				}
+			}
+			if(infoTemplate[loopA].images!=null)
+			{
+				elementsInfo[loopA].images = (Texture[])infoTemplate[loopA].images.Clone();
+			}
+			if(infoTemplate[loopA].selectImages!=null)
+			{
+				elementsInfo[loopA].selectImages = (Texture[])infoTemplate[loopA].selectImages.Clone();
+			}
+			if(infoTemplate[loopA].buttonTexts!=null)
+			{
+				elementsInfo[loopA].buttonTexts = (string[])infoTemplate[loopA].buttonTexts.Clone();
+			}
+			if(infoTemplate[loopA].buttonFunctions!=null)
+			{
+				elementsInfo[loopA].buttonFunctions = (string[])infoTemplate[loopA].buttonFunctions.Clone();
 			}
 		}		
 	}
@@ -206,7 +221,7 @@ public class OBLEVIOSliderBox : MonoBehaviour
 			}
 			else
 			{
-				if(elementsInfo[loop].baseImage != null)
+				if(elementsInfo[loop].baseSelectImage != null)
 				{
 					elements[loop].renderer.material.SetTexture("_MainTex",elementsInfo[loop].baseSelectImage);
 				}				
@@ -239,8 +254,8 @@ public class OBLEVIOSliderBox : MonoBehaviour
 	/// </summary>
 	public void centerSelectedElement()
 	{
-		// With no selection, selectedIndex -1 passes this check.
-		if(selectedIndex>=elements.Length)
+		// With no selection, selectedIndex is -1 and nothing is centered.
+		if(selectedIndex<0 || selectedIndex>=elements.Length)
 		{
 			return;
 		}

@@ -26,8 +26,8 @@ public class OBLEVIOSplash : MonoBehaviour
 		}
 		else
 		{
-			isActive = false;
-			// isActive is false here, so continueGame sends nothing.
+			// isActive is set so continueGame sends the end message at once.
+			isActive = true;
 			continueGame();
 		}
 	}

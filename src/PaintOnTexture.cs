@@ -96,10 +96,6 @@ public class PaintOnTexture : MonoBehaviour {
 					paintTexture.SetPixel(Mathf.RoundToInt(useTextureCoords.x), Mathf.RoundToInt(useTextureCoords.y),
 					paintColor);
 					
-					// The single pixel is uploaded before the line is drawn; the line pixels reach
-					// the GPU on the next Apply.
-					applyTexturePainting();
-					
 					//draw a line if the mouse is already down
 					if(inputDown){
 						// Joins the last and current hit so fast mouse moves leave a continuous
@@ -107,6 +103,10 @@ public class PaintOnTexture : MonoBehaviour {
 						DrawLine(Mathf.RoundToInt(lastPixel.x),Mathf.RoundToInt(lastPixel.y),
 						 Mathf.RoundToInt(useTextureCoords.x), Mathf.RoundToInt(useTextureCoords.y) );
 					}
+					
+					// The pixel and the line are uploaded together, so each stroke segment shows at
+					// once.
+					applyTexturePainting();
 					
 					
 					//capture the positio
@@ -166,8 +166,10 @@ public class PaintOnTexture : MonoBehaviour {
 		byte[] screenBytes = screenTex.EncodeToPNG();
 		
 		//add to file
-		System.IO.File.WriteAllBytes(savePath+saveName+"_painted.png", screenBytes);
+		System.IO.File.WriteAllBytes(savePath+saveName+"_screen.png", screenBytes);
 		
+		// The capture is only needed for the file, so its texture is freed.
+		Destroy(screenTex);
 	}
 	
 	//apples the texture changes

@@ -121,21 +121,20 @@ public class PuzzlePiece : MonoBehaviour
 				pp = allPieces[i];
 			}
 			
-			// Renderer bounds are compared but collider bounds are stored, so the two must stay
-			// roughly the same.
-			if (pp.renderer.bounds.min.x < smallestX){
+			// Collider bounds are both compared and stored.
+			if (pp.colliderObj.bounds.min.x < smallestX){
 				smallestX = pp.colliderObj.bounds.min.x;
 			}
 			
-			if (pp.renderer.bounds.max.x > biggestX){
+			if (pp.colliderObj.bounds.max.x > biggestX){
 				biggestX = pp.colliderObj.bounds.max.x;
 			}
 			
-			if (pp.renderer.bounds.min.y < smallestY){
+			if (pp.colliderObj.bounds.min.y < smallestY){
 				smallestY = pp.colliderObj.bounds.min.y;
 			}
 			
-			if (pp.renderer.bounds.max.y > biggestY){
+			if (pp.colliderObj.bounds.max.y > biggestY){
 				biggestY = pp.colliderObj.bounds.max.y;
 			}
 		}
@@ -176,6 +175,10 @@ public class PuzzlePiece : MonoBehaviour
 	}
 
 	private void OnInputUpReceived(bool didHit){
+		// Only the held piece moves its group back.
+		if (!isInputDownOn){
+			return;
+		}
 		isInputDownOn = false;
 
 		PuzzlePiece parent = getParentPiece();

@@ -73,6 +73,7 @@ public class SplitTexture : MonoBehaviour {
 			
 				//add to file
 			System.IO.File.WriteAllBytes(savePath+saveName+fileID.ToString()+".png", bytes);
+			DestroyImmediate(destTex);
 				
 			}	
 		}

@@ -181,7 +181,8 @@ public class TutorialManager : MonoBehaviour {
     void endTutorial()
     {
         // Input is turned off before the listed objects get input back, then the end function is
-        // sent.
+        // sent. A pending unblock from the start is dropped so it cannot turn input back on.
+        CancelInvoke("unblockInput");
         inputReceiver.setInputActiveState(false, true);
         enableObjsInput();
 

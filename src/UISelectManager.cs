@@ -1935,6 +1935,8 @@ public class UISelectManager : MonoBehaviour
 			if (waterPumpScript.allPipesDone)
 			{
 				openProgressivePane(waterPumpPane);
+				// Set again, because openProgressivePane closes the previous UI and resets it.
+				currentPane = UISelectPaneType.waterPump;
 			}
 			else
 			{

@@ -97,6 +97,9 @@ public class UISelectStats : UnityEngine.MonoBehaviour {
                     localPosition = this.iconPos2;
                     localPosition2 = this.textPos2;
                 }
+            } else if (!flag) {
+                localPosition = this.iconPos2;
+                localPosition2 = this.textPos2;
             }
             this.iconHappy.transform.localPosition = localPosition;
             this.textHappy.transform.localPosition = localPosition2;

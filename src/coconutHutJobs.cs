@@ -191,8 +191,9 @@ public class coconutHutJobs : JobPrefab {
     }
 
     public void onDrinkCancel() {
-        // Cleared first so a pending 0.5 s retry ends without reactivating the job.
+        // Cleared first and the pending 0.5 s retry cancelled, so no drink drops after the refund.
         shouldDropDrink = false;
+        CancelInvoke("onDrinkDone");
         drinksSFXLoop.Stop();
         controllingPlot.cancelActiveJob(true);
         controllingPlot.jobManager.reimburseCosts(controllingPlot.activeJobInfo, controllingPlot);

@@ -93,7 +93,8 @@ public class debrisProgressiveJobs : JobPrefab {
         OBLEVIOAgent[] workingAgents = controllingPlot.getAgentsAtPlot();
         for (int i = 0; i < workingAgents.Length; i++) {
             workingAgents[i].timeCounter += useDelta;
-            if (workingAgents[i].timeCounter >= timePer1Resource) {
+            // An agent takes a resource only while one is left, so the count never goes below zero.
+            if (workingAgents[i].timeCounter >= timePer1Resource && resourceRemainAmount > 0) {
                 // Subtracting instead of zeroing keeps leftover time, so long frames are not lost.
                 workingAgents[i].timeCounter -= timePer1Resource;
                 resourceRemainAmount--;

@@ -352,7 +352,11 @@ public class eventBuildingJobs : JobPrefab {
     
     hostEffect.Stop();
     hostLoopSfx.Stop();
-    // After a host cancel the event values are not reset to normal here.
+    // A cancelled event returns income and happiness to their non-event values.
+    calculateBaseIncome(false);
+    calculateBaseHappy(false);
+    controllingPlot.levelManager.calculateIncome();
+    controllingPlot.levelManager.calculateHappy();
     controllingPlot.jobManager.reimburseCosts(controllingPlot.activeJobInfo, controllingPlot);
     controllingPlot.cancelActiveJob(true);
   }

@@ -72,9 +72,9 @@ public class magicFlowerOneJobs : JobPrefab
 
 		// leaves from 0.3 to 1.5
 		tmpProgress = Mathf.Clamp(totalProgress, 0, 300);
-		// Leaves grow over progress 0 to 300; at 100 the scale is 0.3 + 0.5 = 0.8, and the clamp
+		// Leaves grow over progress 0 to 300; at 100 the scale is 0.3 + 0.4 = 0.7, and the clamp
 		// keeps it at 1.5 at most.
-		float leavesScale = Mathf.Clamp(0.3f + tmpProgress/300 * 1.5f, 0.3f, 1.5f);
+		float leavesScale = Mathf.Clamp(0.3f + tmpProgress/300 * 1.2f, 0.3f, 1.5f);
 		leavesTransform.localScale = new Vector3(leavesScale, leavesScale, leavesScale);
 
 		// stem from 0 to 1.3

@@ -77,9 +77,9 @@ public class mineJobs : JobPrefab
 
 		float timePerDay = controllingPlot.levelManager.uiManager.uiTimeManager.getTimePerDay();
 		float limitSecPerWorker = moneyBagDropTime;
-		// The income estimate is workers times seconds per drop divided by the day length, times
-		// the bag amount; for 2 workers, 15 s and a 60 s day that is 0.5 drops, or 250.
-		float dropAmountPerDay  = (agentsAtMineCount*limitSecPerWorker)/timePerDay;
+		// The income estimate is workers times the day length divided by seconds per drop, times
+		// the bag amount; for 2 workers, 15 s and a 60 s day that is 8 drops, or 4000.
+		float dropAmountPerDay  = (agentsAtMineCount*timePerDay)/limitSecPerWorker;
 		int finalIncome = Mathf.RoundToInt( dropAmountPerDay * moneyBagAmount );
 
 		if ( boostManager.agentWorkBoostActive ) {
@@ -317,6 +317,7 @@ public class mineJobs : JobPrefab
 		// of resetting it.
 		if ( ! miningActive ) {
 			miningProgress = 0;
+			incrementTime = 0;
 			miningActive = true;
 		}
 		

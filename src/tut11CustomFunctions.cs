@@ -36,6 +36,8 @@ public class tut11CustomFunctions : MonoBehaviour {
 				if(!shamanPlot.boostObjOnPlot){
 				//advance tut
 				tutorialManager.advanceToNextPanel();
+				// advance once; later boosts neither restart nor advance the tutorial
+				isBoostTutorialPanel=false;
 				}
 					
 			}

@@ -150,10 +150,9 @@ public class wellJobs : JobPrefab{
 		// last frame.
 		tmpIndex = Mathf.Min(tmpIndex, spriteFrames.Length - 1);
 		spriteFrames[tmpIndex].renderer.enabled = true;
-		// Hides only the frame just before this one. An interval that skips frames leaves the
-		// earlier ones shown.
-		if(tmpIndex > 0){
-			spriteFrames[tmpIndex - 1].renderer.enabled = false;
+		// Hides every frame before this one, so an interval that skips frames leaves none shown.
+		for(int i = 0; i < tmpIndex; i++){
+			spriteFrames[i].renderer.enabled = false;
 		}
 		
 		if(jobProgress >= this.jobCost){

@@ -138,21 +138,20 @@ public class EditorToolTests
 		Game.pointAt(new Vector3(1.5f, -1.5f, 0f));
 		Host.RunFrame();
 		Input.SetButton("Input1", false);
-		paint.saveName = "texture";
+		paint.saveName = "canvas";
 		paint.saveToDisk = true;
 		Host.RunFrame();
-		paint.saveName = "screen";
 		paint.saveScreenToDisk = true;
 		Host.RunFrame();
 
 		int width, height;
-		Color[] saved = readPNG(folder + "texture_painted.png", out width, out height);
+		Color[] saved = readPNG(folder + "canvas_painted.png", out width, out height);
 		for(int x = 0; x < 8; x++)
 		{
 			Assert.Equal(x >= 1 && x <= 7 ? red : new Color(1f, 1f, 1f, 1f), saved[8 + x]);
 		}
 		Assert.Equal(new Color(1f, 1f, 1f, 1f), saved[16 + 3]);
-		Assert.Equal(Screen.width, readPNG(folder + "screen_painted.png", out width, out height).Length / Screen.height);
+		Assert.Equal(Screen.width, readPNG(folder + "canvas_screen.png", out width, out height).Length / Screen.height);
 	}
 
 	[Fact]

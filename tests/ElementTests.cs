@@ -216,6 +216,22 @@ public class BuildingTests
 		Assert.Equal(1, Global.levelManager.eventsHostedCount);
 		Assert.Equal(200, Play.amount(ResourceType.income));
 	}
+
+	[Fact]
+	public void eventStillRunningWhenTheLevelEndsGivesBackItsDoubleIncome()
+	{
+		Plot[] plots = Play.open(OBLEVIOProfileFieldDifficulty.hard, delegate() { Levels.tasks = new Task[] { Levels.task("tent", "2") }; },
+			built<houseJobs>(PlotElementType.tent, "openHouseBtns"), built<eventBuildingJobs>(PlotElementType.hotDog, "openHotDogBtns"), Levels.emptyPlot);
+		Game.click(plots[1].gameObject);
+		Game.clickButton("hostHotDogUIBtn");
+		Assert.True(Host.RunUntil(delegate() { return Play.amount(ResourceType.income) == 300; }, 500));
+
+		Play.job(plots[2], "housingUIBtn", "tentUIBtn");
+		Assert.True(Host.RunUntil(delegate() { return !plots[1].getIsJobActive(); }, 500));
+
+		Assert.Equal(0, Global.levelManager.eventsHostedCount);
+		Assert.Equal(400, Play.amount(ResourceType.income));
+	}
 }
 
 public class NatureTests
@@ -225,6 +241,8 @@ public class NatureTests
 		OBLEVIOFadeEffect effect = Scenes.add<OBLEVIOFadeEffect>(sprite.gameObject);
 		Boot.set(effect, "fadeDirections", new int[] { -1 });
 		Boot.set(effect, "fadeTimePerDirection", 0.5f);
+		Boot.set(effect, "colorName", "color");
+		Boot.set(effect, "startColor", new Color(1f, 1f, 1f, 1f));
 		return effect;
 	}
 
@@ -301,6 +319,36 @@ public class NatureTests
 		Assert.Equal(2, Global.levelManager.getAgentsOfType(ResourceType.worker)[0].navAgent.walkableMask);
 		Host.RunSeconds(1f);
 		Assert.Equal(40, Global.profileManager.getDataInt("levelProgress", 0)[0]);
+		Assert.Equal(0f, animal.animScareLCycle.renderer.material.color.a);
+	}
+
+	[Fact]
+	public void waterBubbleShowsEveryImageOfItsAnimation()
+	{
+		WaterBubble bubble = null;
+		Play.open(OBLEVIOProfileFieldDifficulty.hard, delegate()
+		{
+			Levels.extra = delegate(LevelManager level)
+			{
+				GameObject go = Scenes.obj(null, "WaterBubble", Vector3.zero);
+				bubble = Scenes.add<WaterBubble>(go);
+				Levels.fill(bubble, go, 2);
+				bubble.timeRange = new Vector2(1f, 1f);
+				Boot.set(bubble.bubbleAnim, "frameRate", 20);
+			};
+		}, Levels.emptyPlot);
+		System.Collections.Generic.HashSet<Texture> shown = new System.Collections.Generic.HashSet<Texture>();
+
+		for(int i = 0; i < 100; i++)
+		{
+			Host.RunFrame();
+			if(bubble.bubbleAnim.renderer.enabled)
+			{
+				shown.Add(bubble.bubbleAnim.renderer.material.GetTexture("_MainTex"));
+			}
+		}
+
+		Assert.Equal(bubble.bubbleAnim.getFrameCount(), shown.Count);
 	}
 
 	[Fact]
@@ -462,6 +510,36 @@ public class TerrainTests
 		Assert.Equal(5002, Play.amount(ResourceType.supplies));
 		Host.RunSeconds(1f);
 		Assert.Equal(40, Global.profileManager.getDataInt("levelProgress", 0)[0]);
+	}
+
+	[Fact]
+	public void workersTakingTheLastRubbleInOneLongFrameTakeOnlyWhatIsLeft()
+	{
+		Plot plot = Play.open(delegate(GameObject p)
+		{
+			debrisProgressiveJobs dam = Levels.element<debrisProgressiveJobs>(p, PlotElementType.caveEntrance, "openCaveEntrancePane");
+			dam.resourceReturnType = ResourceType.supplies;
+			dam.resourceReturnTotal = 3;
+			dam.returnAmountPerTrip = 3;
+			dam.tripClearTime = 3f;
+			dam.maxAgents = 3;
+			dam.spriteFrames = new GameObject[] { dam.progressBarBg, dam.iconBlocked, dam.clearDoneEffect.gameObject };
+			return dam;
+		})[0];
+		Game.click(plot.gameObject);
+		UILevelBtn addWorker = Levels.select.caveEntrancePane.uiBtns[0];
+		Game.click(addWorker.gameObject);
+		Game.click(addWorker.gameObject);
+		Assert.True(Host.RunUntil(delegate() { return plot.getAgentsAtPlot() != null && plot.getAgentsAtPlot().Length == 2; }, 1000));
+
+		Host.step = 1f;
+		Host.RunFrames(2);
+		Host.step = 0.02f;
+
+		Assert.True(Play.element<debrisProgressiveJobs>(plot).isDone);
+		Play.allHome();
+		Assert.Equal(5003, Play.amount(ResourceType.supplies));
+		Assert.Empty(Host.errors);
 	}
 }
 

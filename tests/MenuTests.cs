@@ -91,6 +91,15 @@ public class MenuRuleTests
 		Host.RunSeconds(2.1f);
 		Assert.Contains("mainMenuCE", Host.levelsLoaded);
 	}
+
+	[Fact]
+	public void splashWithNoImagesGoesStraightOnToTheMainMenu()
+	{
+		Game.boot();
+		Scenes.objects["Splash"].GetComponent<OBLEVIOSplash>().splashImages1 = new Texture2D[0];
+
+		Game.runUntilLoaded("mainMenu");
+	}
 }
 
 public class ProfileRuleTests

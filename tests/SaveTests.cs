@@ -52,6 +52,36 @@ public class SaveTests
 	}
 
 	[Fact]
+	public void emptyPrimaryWithNoActiveFileIsRepairedFromItsBackup()
+	{
+		string saves = savedTwoProfiles();
+		File.Delete(Path.Combine(saves, "activeProfile.txt"));
+		File.WriteAllText(Path.Combine(saves, "profile0.txt"), string.Empty);
+
+		Game.boot(saves);
+
+		Assert.Equal(2, Global.profileManager.getProfileCount());
+		Assert.Equal("Ann", File.ReadAllLines(Path.Combine(saves, "profile0.txt"))[0]);
+		Assert.Equal("Ann", File.ReadAllLines(Path.Combine(saves, "activeProfile.txt"))[0]);
+		Assert.False(Global.profileDeleted);
+	}
+
+	[Fact]
+	public void unrepairableActiveLastProfileIsDeletedAndTheFirstBecomesActive()
+	{
+		string saves = savedTwoProfiles();
+		replaceLine(Path.Combine(saves, "profile1.txt"), "runEndTut", "runEndTut\tbool\tmaybe");
+		replaceLine(Path.Combine(saves, "backup", "profilebackup1.txt"), "runEndTut", "runEndTut\tint\t1");
+
+		MenuTests.toMainMenu(saves);
+
+		Assert.Equal(1, Global.profileManager.getProfileCount());
+		Assert.Equal("Ann", File.ReadAllLines(Path.Combine(saves, "activeProfile.txt"))[0]);
+		Assert.Equal("Ann - Easy", Game.text("ProfileNameText"));
+		Assert.True(Game.isOpen("ProfileDeletedDialog"));
+	}
+
+	[Fact]
 	public void unrepairableProfileIsDeletedAndTheMenuSaysSo()
 	{
 		string saves = savedTwoProfiles();
@@ -85,5 +115,37 @@ public class SaveTests
 		Assert.False(Game.isOpen("NameInputDialog"));
 		Game.clickButton("OnBtnProfileDeletedOk");
 		Assert.True(Game.isOpen("NameInputDialog"));
+	}
+
+	[Fact]
+	public void editionMigrationCopiesEveryOldProfileThatTheNewFolderLacks()
+	{
+		string made = MenuTests.toMainMenu();
+		MenuTests.createProfile("Ann", "OnBtnDifficultyEasy");
+		string[] profile = File.ReadAllLines(Path.Combine(made, "profile0.txt"));
+		string root = Game.newFolder();
+		string saves = Path.Combine(root, "LocalLow", "Game");
+		string old = Path.Combine(root, "Roaming", "Game");
+		Directory.CreateDirectory(saves);
+		Directory.CreateDirectory(old);
+		string[] names = { "Old0", "Old1", "Old2" };
+		for(int i = 0; i < names.Length; i++)
+		{
+			profile[0] = names[i];
+			File.WriteAllLines(Path.Combine(old, "profile" + i + ".txt"), profile);
+		}
+		profile[0] = "New0";
+		File.WriteAllLines(Path.Combine(saves, "profile0.txt"), profile);
+
+		Host.Reset();
+		Application.platform = RuntimePlatform.WindowsPlayer;
+		Boot.create(Game.dataPath, saves);
+		Boot.mainCtrl.isCE = true;
+		Scenes.register();
+		Game.runUntilLoaded("splash");
+
+		Assert.Equal(3, Global.profileManager.getProfileCount());
+		Assert.Equal(new string[] { "New0", "Old1", "Old2" }, new string[] { Global.profileManager.getDataName(0), Global.profileManager.getDataName(1), Global.profileManager.getDataName(2) });
+		Assert.False(Directory.Exists(old));
 	}
 }

@@ -103,5 +103,30 @@ public class MusicRuleTests
 		Host.RunSeconds(2f);
 		Assert.True(music.getIsClipPlaying(clip));
 		Assert.Equal(0.8f, music.GetComponents<AudioSource>()[0].volume, 3);
+
+		music.stopMusicClip(clip, 2f);
+		Host.RunSeconds(0.5f);
+		music.stopAllMusic(0f);
+		Assert.True(music.playMusicClip(clip, true, 0f));
+		Host.RunSeconds(1f);
+		Assert.True(music.getIsClipPlaying(clip));
+		Assert.Equal(0.8f, music.GetComponents<AudioSource>()[0].volume, 3);
+	}
+
+	[Fact]
+	public void transmitterThatWakesBeforeTheSettingsStillSetsItsLoop()
+	{
+		Host.Reset();
+		Global.gameSettings = null;
+		AudioSource track = null;
+		Host.Build(delegate()
+		{
+			GameObject go = new GameObject("LoadScreenLoop");
+			track = Boot.add<AudioSource>(go);
+			OBLEVIOAudioTransmitter transmitter = Scenes.add<OBLEVIOAudioTransmitter>(go);
+			Boot.set(transmitter, "isLoop", true);
+		});
+
+		Assert.True(track.loop);
 	}
 }

@@ -234,6 +234,11 @@ public class TutorialTests
 		Assert.True(late.tutorialSkipped);
 		Assert.False(treasure.panels[1]);
 		Assert.False(late.panels[0]);
+		Host.RunSeconds(1f);
+		Assert.False(treasure.inputReceiver.getInputActiveState());
+		Assert.False(late.inputReceiver.getInputActiveState());
+		Game.click(Levels.levelPlots[0].gameObject);
+		Assert.True(Levels.levelPlots[0].getIsSelected());
 	}
 
 	[Fact]
@@ -322,8 +327,8 @@ public class TutorialTests
 	{
 		TutorialManager tutorial = openWithTutorial(delegate(LevelManager level)
 		{
-			TutorialManager made = Tutorials.make("Tut11", -0.5f, TutorialStart.onCall, TutorialAdvance.none);
-			tut11CustomFunctions custom = Scenes.add<tut11CustomFunctions>(made.panels[0].gameObject);
+			TutorialManager made = Tutorials.make("Tut11", -0.5f, TutorialStart.onCall, TutorialAdvance.none, TutorialAdvance.click);
+			tut11CustomFunctions custom = Scenes.add<tut11CustomFunctions>(made.gameObject);
 			custom.isBoostTutorialPanel = true;
 			custom.tutorialManager = made;
 			custom.shamanPlot = (shamanJobs)UnityEngine.Object.FindObjectOfType(typeof(shamanJobs));
@@ -351,9 +356,11 @@ public class TutorialTests
 		Host.RunSeconds(1f);
 		Boost boost = (Boost)UnityEngine.Object.FindObjectOfType(typeof(Boost));
 		Game.click(boost.GetComponentsInChildren<OBLEVIOInputReceiver>()[0].gameObject);
-		Host.RunFrames(1);
+		Host.RunFrames(3);
 
 		Assert.False(tutorial.panels[0]);
+		Assert.True(tutorial.panels[1]);
+		Assert.Equal(tutorial.panels[1].activePos, tutorial.panels[1].transform.position);
 		Assert.True(Global.levelManager.boostManager.agentWorkBoostActive);
 	}
 }

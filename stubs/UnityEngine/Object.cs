@@ -363,6 +363,11 @@ namespace UnityEngine
 			Host.invokes.Add(new Host.PendingInvoke(this, methodName, Host.time + time, Host.invokeOrder++));
 		}
 
+		public void CancelInvoke(string methodName)
+		{
+			Host.invokes.RemoveAll(delegate(Host.PendingInvoke pending) { return ReferenceEquals(pending.target, this) && pending.methodName == methodName; });
+		}
+
 		public Coroutine StartCoroutine(string methodName)
 		{
 			IEnumerator routine = Host.callMethod(this, methodName, false, null) as IEnumerator;

@@ -295,6 +295,11 @@ namespace UnityEngine
 		{
 			return (int)Math.Round(f, MidpointRounding.ToEven);
 		}
+
+		public static int FloorToInt(float f)
+		{
+			return (int)Math.Floor(f);
+		}
 	}
 
 	public static class Random
