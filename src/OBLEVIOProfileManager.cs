@@ -988,7 +988,8 @@ public class OBLEVIOProfileManager:MonoBehaviour
 			}
 		}
 		
-		//update activeProfileIndex if necessary; a force-deleted active last profile leaves the new last one active
+		//update activeProfileIndex if necessary; a force-deleted active last profile hands over to
+		//the new last one
 		if(profileIndex < activeProfileIndex || activeProfileIndex >= profileCount)
 		{
 			activeProfileIndex--;

@@ -65,7 +65,7 @@ public class LevelRuleTests
 		return Levels.levelPlots[index];
 	}
 
-	static void buildTent(int plotIndex)
+	public static void buildTent(int plotIndex)
 	{
 		Game.click(plot(plotIndex).gameObject);
 		Game.clickButton("housingUIBtn");
@@ -135,17 +135,10 @@ public class LevelRuleTests
 
 public class LevelEndTests
 {
-	static Plot plot(int index)
-	{
-		return Levels.levelPlots[index];
-	}
-
 	static void buildTent(int plotIndex)
 	{
-		Game.click(plot(plotIndex).gameObject);
-		Game.clickButton("housingUIBtn");
-		Game.clickButton("tentUIBtn");
-		Host.RunUntil(delegate() { return plot(plotIndex).getJobPrefabScript().baseElementDone; }, 1500);
+		LevelRuleTests.buildTent(plotIndex);
+		Host.RunUntil(delegate() { return Levels.levelPlots[plotIndex].getJobPrefabScript().baseElementDone; }, 1500);
 	}
 
 	static void incomeTaskOnTwoPlots()
