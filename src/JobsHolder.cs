@@ -29,10 +29,6 @@ public class JobsHolder
 	/// </summary>
 	public JobInfo getJobInfo(string jobName, string additionalData)
 	{
-		// Stays null unless a case returns first. Every listed case returns directly, so this
-		// value is reached only for unknown names.
-		JobInfo jobInfo = null;
-		
 		switch(jobName)
 		{
 			case "plotEmptyPlace": return getPlotEmptyPlaceInfo();
@@ -235,7 +231,8 @@ public class JobsHolder
 			case "wellPlace": return getWellPlaceInfo();
 			case "wellConstruct": return getWellConstructInfo();
 		}
-		return jobInfo;
+		// Every listed case returns directly, so only unknown names get here.
+		return null;
 	}
 	/// <summary>
 	/// Sizes the parallel arrays: cost arrays to costLength, agent arrays to agentLength. Index i

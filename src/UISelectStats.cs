@@ -19,8 +19,6 @@ public class UISelectStats : UnityEngine.MonoBehaviour {
     public OBLEVIOText textEco;
     public OBLEVIOText textHappy;
     private LevelManager levelManager;
-    public UISelectStats() {
-    }
     private void Start() {
         this.levelManager = Global.levelManager;
     }
@@ -34,14 +32,13 @@ public class UISelectStats : UnityEngine.MonoBehaviour {
             return;
         }
         base.transform.position = this.activePos;
-        // flag records that the income row is shown and flag2 that the eco row is shown. The later
-        // rows read them to pick their slot.
-        bool flag = false;
-        bool flag2 = false;
+        // The later rows read which rows are shown to pick their slot.
+        bool incomeShown = false;
+        bool ecoShown = false;
         JobPrefab jobPrefabScript = selectedPlot.getJobPrefabScript();
         this.textName.setText(jobPrefabScript.nameText);
         if (jobPrefabScript.usesIncome) {
-            flag = true;
+            incomeShown = true;
             this.iconIncome.renderer.enabled = true;
             this.textIncome.renderer.enabled = true;
             int finalIncome = jobPrefabScript.getFinalIncome();
@@ -52,7 +49,7 @@ public class UISelectStats : UnityEngine.MonoBehaviour {
         }
         // Eco only appears when the level has eco switched on and the building uses it.
         if (this.levelManager.isEcoActive && jobPrefabScript.usesEco) {
-            flag2 = true;
+            ecoShown = true;
             this.iconEco.renderer.enabled = true;
             this.textEco.renderer.enabled = true;
             int finalEco = jobPrefabScript.getFinalEco();
@@ -64,7 +61,7 @@ public class UISelectStats : UnityEngine.MonoBehaviour {
                 this.iconEco.setFrame(0);
             }
             // Eco takes slot 1 when income is hidden, otherwise slot 2.
-            if (!flag) {
+            if (!incomeShown) {
                 this.iconEco.transform.localPosition = this.iconPos1;
                 this.textEco.transform.localPosition = this.textPos1;
             } else {
@@ -87,22 +84,22 @@ public class UISelectStats : UnityEngine.MonoBehaviour {
             }
             // Happy defaults to slot 3. It moves up one slot for each hidden row above it. For
             // example, with income shown and eco hidden it lands in slot 2.
-            UnityEngine.Vector3 localPosition = this.iconPos3;
-            UnityEngine.Vector3 localPosition2 = this.textPos3;
-            if (!flag2) {
-                if (!flag) {
-                    localPosition = this.iconPos1;
-                    localPosition2 = this.textPos1;
+            UnityEngine.Vector3 happyIconPos = this.iconPos3;
+            UnityEngine.Vector3 happyTextPos = this.textPos3;
+            if (!ecoShown) {
+                if (!incomeShown) {
+                    happyIconPos = this.iconPos1;
+                    happyTextPos = this.textPos1;
                 } else {
-                    localPosition = this.iconPos2;
-                    localPosition2 = this.textPos2;
+                    happyIconPos = this.iconPos2;
+                    happyTextPos = this.textPos2;
                 }
-            } else if (!flag) {
-                localPosition = this.iconPos2;
-                localPosition2 = this.textPos2;
+            } else if (!incomeShown) {
+                happyIconPos = this.iconPos2;
+                happyTextPos = this.textPos2;
             }
-            this.iconHappy.transform.localPosition = localPosition;
-            this.textHappy.transform.localPosition = localPosition2;
+            this.iconHappy.transform.localPosition = happyIconPos;
+            this.textHappy.transform.localPosition = happyTextPos;
         } else {
             this.iconHappy.renderer.enabled = false;
             this.textHappy.renderer.enabled = false;

@@ -49,40 +49,40 @@ public class UITaskManager : MonoBehaviour {
     /// (remainCount is 0).
     /// </summary>
     public void updateUITask(Task taskInfo, int taskIndex) {
-        bool flag = false;
-        int num = 0;
+        bool hasCount = false;
+        int count = 0;
         for (int i = 0; i < taskInfo.taskArgs.Length; i++) {
             if (taskInfo.taskArgs[i].name == "count") {
-                flag = true;
-                num = System.Convert.ToInt32(taskInfo.taskArgs[i].argument);
+                hasCount = true;
+                count = System.Convert.ToInt32(taskInfo.taskArgs[i].argument);
                 break;
             }
         }
-        string text = string.Empty;
-        if (flag && taskInfo.remainCount != num && taskInfo.remainCount != 0) {
-            string text2 = taskInfo.remainCount.ToString();
+        string suffix = string.Empty;
+        if (hasCount && taskInfo.remainCount != count && taskInfo.remainCount != 0) {
+            string remainText = taskInfo.remainCount.ToString();
             // Negative remainCount gives an empty suffix, because the two branches below only
             // handle 1 and above.
             if (taskInfo.remainCount <= 0) {
-                text = string.Empty;
+                suffix = string.Empty;
             }
             if (taskInfo.remainCount == 1) {
-                text = " (" + this.gameText.getText(this.textFromIDTag + "MoreTask_Text_1") + ")";
-                text = text.Replace("<COUNT_1>", text2);
+                suffix = " (" + this.gameText.getText(this.textFromIDTag + "MoreTask_Text_1") + ")";
+                suffix = suffix.Replace("<COUNT_1>", remainText);
             }
             if (taskInfo.remainCount > 1) {
-                text = " (" + this.gameText.getText(this.textFromIDTag + "MoreTask_Text_2") + ")";
+                suffix = " (" + this.gameText.getText(this.textFromIDTag + "MoreTask_Text_2") + ")";
                 // Only counts above 999 go through formatValueText. Smaller counts use the plain
                 // integer string.
                 if (taskInfo.remainCount > 999) {
-                    text2 = this.taskTexts[0].formatValueText(taskInfo.remainCount);
+                    remainText = this.taskTexts[0].formatValueText(taskInfo.remainCount);
                 }
-                text = text.Replace("<COUNT_2>", text2);
+                suffix = suffix.Replace("<COUNT_2>", remainText);
             }
         }
         // This replaces the whole line, so the base text is stored once and the suffix never
         // builds up over repeated calls.
-        this.taskTexts[taskIndex].setText(this.taskBaseTexts[taskIndex] + text);
+        this.taskTexts[taskIndex].setText(this.taskBaseTexts[taskIndex] + suffix);
     }
     /// <summary>
     /// A done task keeps its text colour at half alpha and plays its done effect.
@@ -104,7 +104,6 @@ public class UITaskManager : MonoBehaviour {
     /// passes to setText.
     /// </summary>
     private string getBaseTaskText(Task taskInfo) {
-        string result = null;
         switch (taskInfo.taskName) {
         case "tent":
             return this.getHouseTaskText("Tent", taskInfo);
@@ -197,7 +196,7 @@ public class UITaskManager : MonoBehaviour {
         case "stoneWall":
             return this.gameText.getText(this.textFromIDTag + "StoneWallTask_Text");
         default:
-            return result;
+            return null;
         }
     }
     /// <summary>
@@ -206,55 +205,50 @@ public class UITaskManager : MonoBehaviour {
     /// 1+6+2+3 = 12, which is "Task_Text_12".
     /// </summary>
     private string getHouseTaskText(string startText, Task taskInfo) {
-        string result = null;
         TaskArgument[] taskArgs = taskInfo.taskArgs;
-        int num = 0;
-        bool flag = false;
-        int num2 = 0;
+        int count = 0;
+        bool garden = false;
+        int level = 0;
         for (int i = 0; i < taskArgs.Length; i++) {
-            string name = taskArgs[i].name;
-            if (name != null) {
-                // Arguments with unrecognized names are ignored. A repeated name keeps its last
-                // value.
-                if (!(name == "count")) {
-                    if (!(name == "garden")) {
-                        if (name == "level") {
-                            num2 = System.Convert.ToInt16(taskArgs[i].argument);
-                        }
-                    } else {
-                        flag = System.Convert.ToBoolean(taskArgs[i].argument);
-                    }
-                } else {
-                    num = System.Convert.ToInt16(taskArgs[i].argument);
-                }
+            // Arguments with unrecognized names are ignored. A repeated name keeps its last value.
+            switch (taskArgs[i].name) {
+            case "count":
+                count = System.Convert.ToInt16(taskArgs[i].argument);
+                break;
+            case "garden":
+                garden = System.Convert.ToBoolean(taskArgs[i].argument);
+                break;
+            case "level":
+                level = System.Convert.ToInt16(taskArgs[i].argument);
+                break;
             }
         }
-        // num4 and num5 choose the singular (_1) or plural (_2) placeholder, so they must match
-        // the variant the tag selects.
-        int num3 = 1;
-        int num4 = 1;
-        int num5 = 1;
-        if (num > 1) {
-            num3 += 6;
-            num4 = 2;
+        // countForm and starForm choose the singular (_1) or plural (_2) placeholder, so they must
+        // match the variant the tag selects.
+        int variant = 1;
+        int countForm = 1;
+        int starForm = 1;
+        if (count > 1) {
+            variant += 6;
+            countForm = 2;
         }
-        if (num2 == 1) {
-            num3++;
+        if (level == 1) {
+            variant++;
         }
-        if (num2 > 1) {
-            num3 += 2;
-            num5 = 2;
+        if (level > 1) {
+            variant += 2;
+            starForm = 2;
         }
-        if (flag) {
-            num3 += 3;
+        if (garden) {
+            variant += 3;
         }
-        string tag = startText + "Task_Text_" + num3.ToString();
-        result = this.gameText.getText(this.textFromIDTag + tag);
-        result = result.Replace("<HOUSE_COUNT_" + num4.ToString() + ">", num.ToString());
+        string tag = startText + "Task_Text_" + variant.ToString();
+        string result = this.gameText.getText(this.textFromIDTag + tag);
+        result = result.Replace("<HOUSE_COUNT_" + countForm.ToString() + ">", count.ToString());
         // At level 0 no star placeholder is replaced, so the level-0 variants are expected to have
         // none.
-        if (num2 > 0) {
-            result = result.Replace("<STAR_COUNT_" + num5.ToString() + ">", num2.ToString());
+        if (level > 0) {
+            result = result.Replace("<STAR_COUNT_" + starForm.ToString() + ">", level.ToString());
         }
         return result;
     }
@@ -263,41 +257,38 @@ public class UITaskManager : MonoBehaviour {
     /// 3 at level 1 gives 1+3+1 = 5.
     /// </summary>
     private string getFactoryGreenhouseTaskText(string startText, Task taskInfo) {
-        string result = null;
         TaskArgument[] taskArgs = taskInfo.taskArgs;
-        int num = 0;
-        int num2 = 0;
+        int count = 0;
+        int level = 0;
         for (int i = 0; i < taskArgs.Length; i++) {
-            string name = taskArgs[i].name;
-            if (name != null) {
-                if (!(name == "count")) {
-                    if (name == "level") {
-                        num2 = System.Convert.ToInt16(taskArgs[i].argument);
-                    }
-                } else {
-                    num = System.Convert.ToInt16(taskArgs[i].argument);
-                }
+            switch (taskArgs[i].name) {
+            case "count":
+                count = System.Convert.ToInt16(taskArgs[i].argument);
+                break;
+            case "level":
+                level = System.Convert.ToInt16(taskArgs[i].argument);
+                break;
             }
         }
-        int num3 = 1;
-        int num4 = 1;
-        int num5 = 1;
-        if (num > 1) {
-            num3 += 3;
-            num4 = 2;
+        int variant = 1;
+        int countForm = 1;
+        int starForm = 1;
+        if (count > 1) {
+            variant += 3;
+            countForm = 2;
         }
-        if (num2 == 1) {
-            num3++;
+        if (level == 1) {
+            variant++;
         }
-        if (num2 > 1) {
-            num3 += 2;
-            num5 = 2;
+        if (level > 1) {
+            variant += 2;
+            starForm = 2;
         }
-        string tag = startText + "Task_Text_" + num3.ToString();
-        result = this.gameText.getText(this.textFromIDTag + tag);
-        result = result.Replace("<OBJECT_COUNT_" + num4.ToString() + ">", num.ToString());
-        if (num2 > 0) {
-            result = result.Replace("<STAR_COUNT_" + num5.ToString() + ">", num2.ToString());
+        string tag = startText + "Task_Text_" + variant.ToString();
+        string result = this.gameText.getText(this.textFromIDTag + tag);
+        result = result.Replace("<OBJECT_COUNT_" + countForm.ToString() + ">", count.ToString());
+        if (level > 0) {
+            result = result.Replace("<STAR_COUNT_" + starForm.ToString() + ">", level.ToString());
         }
         return result;
     }
@@ -305,18 +296,17 @@ public class UITaskManager : MonoBehaviour {
     /// Reads only the first argument as the count. That argument must exist and parse as an Int16.
     /// </summary>
     private string getConstructTaskText(string startText, Task taskInfo) {
-        string result = null;
         TaskArgument[] taskArgs = taskInfo.taskArgs;
-        int num = System.Convert.ToInt16(taskArgs[0].argument);
-        string text = "1";
+        int count = System.Convert.ToInt16(taskArgs[0].argument);
+        string variant = "1";
         string oldValue = "<OBJECT_COUNT_1>";
-        if (num > 1) {
-            text = "2";
+        if (count > 1) {
+            variant = "2";
             oldValue = "<OBJECT_COUNT_2>";
         }
-        string tag = startText + "Task_Text_" + text.ToString();
-        result = this.gameText.getText(this.textFromIDTag + tag);
-        result = result.Replace(oldValue, num.ToString());
+        string tag = startText + "Task_Text_" + variant;
+        string result = this.gameText.getText(this.textFromIDTag + tag);
+        result = result.Replace(oldValue, count.ToString());
         return result;
     }
     /// <summary>
@@ -325,82 +315,74 @@ public class UITaskManager : MonoBehaviour {
     /// </summary>
     private string getResourceTaskText(string startText, Task taskInfo) {
         TaskArgument[] taskArgs = taskInfo.taskArgs;
-        int num = System.Convert.ToInt32(taskArgs[0].argument);
+        int amount = System.Convert.ToInt32(taskArgs[0].argument);
         string tag = string.Empty;
         string oldValue = string.Empty;
         string text = string.Empty;
-        string text2 = startText;
-        if (text2 != null) {
-            if (!(text2 == "Money")) {
-                if (!(text2 == "Supplies")) {
-                    if (!(text2 == "Seeds")) {
-                        if (!(text2 == "Worker")) {
-                            if (!(text2 == "Eco")) {
-                                if (!(text2 == "Happy")) {
-                                    if (!(text2 == "Income")) {
-                                        if (text2 == "CoconutDrink") {
-                                            tag = "CocoDrinkTask_Text";
-                                            oldValue = "<COUNT_2>";
-                                            // The formatValueText calls go through taskTexts[0],
-                                            // so at least one text object has to exist.
-                                            text = this.taskTexts[0].formatValueText(num);
-                                        }
-                                    } else {
-                                        // Income is a two-step substitution. The formatted amount
-                                        // goes into the currency-symbol string, and that result
-                                        // goes into the income template.
-                                        tag = "IncomeTask_Text";
-                                        oldValue = "<CURRENCY_SYMBOL_WITH_MONEY_VAL>";
-                                        text = this.gameText.getText(this.textFromIDTag + "CurrencySymbol_Text");
-                                        string newValue = this.taskTexts[0].formatValueText(num);
-                                        text = text.Replace("<MONEY_VAL>", newValue);
-                                    }
-                                } else {
-                                    tag = "HappyTask_Text";
-                                    oldValue = "<COUNT_2>";
-                                    text = this.taskTexts[0].formatValueText(num);
-                                }
-                            } else {
-                                tag = "EcoTask_Text";
-                                oldValue = "<COUNT_2>";
-                                text = this.taskTexts[0].formatValueText(num);
-                            }
-                        } else if (num <= 1) {
-                            tag = "WorkerTask_Text_1";
-                            oldValue = "<COUNT_1>";
-                            text = num.ToString();
-                        } else {
-                            tag = "WorkerTask_Text_2";
-                            oldValue = "<COUNT_2>";
-                            text = num.ToString();
-                        }
-                    } else {
-                        tag = "SeedsTask_Text";
-                        oldValue = "<COUNT_2>";
-                        text = this.taskTexts[0].formatValueText(num);
-                    }
-                } else {
-                    tag = "SuppliesTask_Text";
-                    oldValue = "<COUNT_2>";
-                    text = this.taskTexts[0].formatValueText(num);
-                }
+        switch (startText) {
+        case "Money":
+            // Money has no task template of its own; the text is just the currency-symbol
+            // string with the amount filled in.
+            tag = "CurrencySymbol_Text";
+            oldValue = "<MONEY_VAL>";
+            text = this.taskTexts[0].formatValueText(amount);
+            break;
+        case "Supplies":
+            tag = "SuppliesTask_Text";
+            oldValue = "<COUNT_2>";
+            text = this.taskTexts[0].formatValueText(amount);
+            break;
+        case "Seeds":
+            tag = "SeedsTask_Text";
+            oldValue = "<COUNT_2>";
+            text = this.taskTexts[0].formatValueText(amount);
+            break;
+        case "Worker":
+            if (amount <= 1) {
+                tag = "WorkerTask_Text_1";
+                oldValue = "<COUNT_1>";
+                text = amount.ToString();
             } else {
-                // Money has no task template of its own; the text is just the currency-symbol
-                // string with the amount filled in.
-                tag = "CurrencySymbol_Text";
-                oldValue = "<MONEY_VAL>";
-                text = this.taskTexts[0].formatValueText(num);
+                tag = "WorkerTask_Text_2";
+                oldValue = "<COUNT_2>";
+                text = amount.ToString();
             }
+            break;
+        case "Eco":
+            tag = "EcoTask_Text";
+            oldValue = "<COUNT_2>";
+            text = this.taskTexts[0].formatValueText(amount);
+            break;
+        case "Happy":
+            tag = "HappyTask_Text";
+            oldValue = "<COUNT_2>";
+            text = this.taskTexts[0].formatValueText(amount);
+            break;
+        case "Income":
+            // Income is a two-step substitution. The formatted amount goes into the
+            // currency-symbol string, and that result goes into the income template.
+            tag = "IncomeTask_Text";
+            oldValue = "<CURRENCY_SYMBOL_WITH_MONEY_VAL>";
+            text = this.gameText.getText(this.textFromIDTag + "CurrencySymbol_Text");
+            string newValue = this.taskTexts[0].formatValueText(amount);
+            text = text.Replace("<MONEY_VAL>", newValue);
+            break;
+        case "CoconutDrink":
+            tag = "CocoDrinkTask_Text";
+            oldValue = "<COUNT_2>";
+            // The formatValueText calls go through taskTexts[0], so at least one text object has
+            // to exist.
+            text = this.taskTexts[0].formatValueText(amount);
+            break;
         }
         string result = this.gameText.getText(this.textFromIDTag + tag);
         return result.Replace(oldValue, text);
     }
     private string getParkingTaskText(Task taskInfo) {
         TaskArgument[] taskArgs = taskInfo.taskArgs;
-        int num = System.Convert.ToInt16(taskArgs[0].argument);
-        string text = string.Empty;
+        int count = System.Convert.ToInt16(taskArgs[0].argument);
         // Only values 1 to 4 have texts; any other value gives an empty string.
-        switch (num) {
+        switch (count) {
         case 1:
             return this.gameText.getText(this.textFromIDTag + "ParkingTask_Text_1");
         case 2:
@@ -410,58 +392,58 @@ public class UITaskManager : MonoBehaviour {
         case 4:
             return this.gameText.getText(this.textFromIDTag + "ParkingTask_Text_4");
         default:
-            return text;
+            return string.Empty;
         }
     }
     private string getTreasureTaskText(Task taskInfo) {
         TaskArgument[] taskArgs = taskInfo.taskArgs;
-        int num = System.Convert.ToInt16(taskArgs[0].argument);
-        string empty = string.Empty;
+        int count = System.Convert.ToInt16(taskArgs[0].argument);
+        string text;
         // Any count other than 1, including 0, uses the plural text.
-        if (num == 1) {
-            empty = this.gameText.getText(this.textFromIDTag + "TreasureTask_Text");
+        if (count == 1) {
+            text = this.gameText.getText(this.textFromIDTag + "TreasureTask_Text");
         } else {
-            empty = this.gameText.getText(this.textFromIDTag + "TreasuresTask_Text");
+            text = this.gameText.getText(this.textFromIDTag + "TreasuresTask_Text");
         }
-        return empty;
+        return text;
     }
     private string getEventTaskText(Task taskInfo) {
         TaskArgument[] taskArgs = taskInfo.taskArgs;
-        int num = System.Convert.ToInt16(taskArgs[0].argument);
-        string empty = string.Empty;
-        if (num > 1) {
-            empty = this.gameText.getText(this.textFromIDTag + "EventTask_Text_2");
-            empty = empty.Replace("<COUNT_2>", num.ToString());
+        int count = System.Convert.ToInt16(taskArgs[0].argument);
+        string text;
+        if (count > 1) {
+            text = this.gameText.getText(this.textFromIDTag + "EventTask_Text_2");
+            text = text.Replace("<COUNT_2>", count.ToString());
         } else {
-            empty = this.gameText.getText(this.textFromIDTag + "EventTask_Text_1");
-            empty = empty.Replace("<COUNT_1>", num.ToString());
+            text = this.gameText.getText(this.textFromIDTag + "EventTask_Text_1");
+            text = text.Replace("<COUNT_1>", count.ToString());
         }
-        return empty;
+        return text;
     }
     private string getTradeTaskText(Task taskInfo) {
         TaskArgument[] taskArgs = taskInfo.taskArgs;
-        int num = System.Convert.ToInt16(taskArgs[0].argument);
-        string empty = string.Empty;
-        if (num > 1) {
-            empty = this.gameText.getText(this.textFromIDTag + "TradeTask_Text_2");
-            empty = empty.Replace("<COUNT_2>", num.ToString());
+        int count = System.Convert.ToInt16(taskArgs[0].argument);
+        string text;
+        if (count > 1) {
+            text = this.gameText.getText(this.textFromIDTag + "TradeTask_Text_2");
+            text = text.Replace("<COUNT_2>", count.ToString());
         } else {
-            empty = this.gameText.getText(this.textFromIDTag + "TradeTask_Text_1");
-            empty = empty.Replace("<COUNT_1>", num.ToString());
+            text = this.gameText.getText(this.textFromIDTag + "TradeTask_Text_1");
+            text = text.Replace("<COUNT_1>", count.ToString());
         }
-        return empty;
+        return text;
     }
     private string getGeyserTaskText(Task taskInfo) {
         TaskArgument[] taskArgs = taskInfo.taskArgs;
-        int num = System.Convert.ToInt16(taskArgs[0].argument);
-        string empty = string.Empty;
+        int count = System.Convert.ToInt16(taskArgs[0].argument);
+        string text;
         // Counts of 1 or less use GeyserTask1_Text and counts above 1 use GeyserTask_Text, with no
         // number filled in.
-        if (num > 1) {
-            empty = this.gameText.getText(this.textFromIDTag + "GeyserTask_Text");
+        if (count > 1) {
+            text = this.gameText.getText(this.textFromIDTag + "GeyserTask_Text");
         } else {
-            empty = this.gameText.getText(this.textFromIDTag + "GeyserTask1_Text");
+            text = this.gameText.getText(this.textFromIDTag + "GeyserTask1_Text");
         }
-        return empty;
+        return text;
     }
 }

@@ -39,10 +39,8 @@ public class UITimeManager : MonoBehaviour {
 		// On easy the target-day display is hidden, and setTargetDay never sets a target day. The
 		// assignment inside the loop runs once per object but always stores gold.
 		if (this.gameDifficulty == OBLEVIOProfileFieldDifficulty.easy) {
-			GameObject[] array = this.easyHideObjs;
-			for (int i = 0; i < array.Length; i++) {
-				GameObject gameObject = array[i];
-				gameObject.renderer.enabled = false;
+			foreach (GameObject easyHideObj in this.easyHideObjs) {
+				easyHideObj.renderer.enabled = false;
 				this.targetMedalType = timeMedalType.gold;
 			}
 		}
@@ -76,22 +74,22 @@ public class UITimeManager : MonoBehaviour {
 			// The medal check only runs on hard. A medal is lost when the first day past the
 			// target begins.
 			if (this.currentDay > this.targetDay && this.gameDifficulty == OBLEVIOProfileFieldDifficulty.hard) {
-				OBLEVIOFadeEffect obleVioFadeEffect = null;
+				OBLEVIOFadeEffect medalEffect = null;
 				switch (this.targetMedalType) {
 					case timeMedalType.gold:
-						obleVioFadeEffect = this.goldMedal;
+						medalEffect = this.goldMedal;
 						break;
 					case timeMedalType.silver:
-						obleVioFadeEffect = this.silverMedal;
+						medalEffect = this.silverMedal;
 						break;
 					case timeMedalType.bronze:
-						obleVioFadeEffect = this.bronzeMedal;
+						medalEffect = this.bronzeMedal;
 						// Only losing bronze plays the sound.
 						this.medalTimeLostSFX.Play();
 						break;
 				}
-				if (obleVioFadeEffect != null) {
-					obleVioFadeEffect.Play();
+				if (medalEffect != null) {
+					medalEffect.Play();
 				}
 				// The medal type steps down and is clamped at 0. Steps past bronze depend on the
 				// timeMedalType values and getTargetDay.
@@ -105,10 +103,10 @@ public class UITimeManager : MonoBehaviour {
 	private void updateIncomeBar() {
 		// The fill fraction is scaled by the full length. For example, 7.5 s into a 15 s day fills
 		// half the bar.
-		float num = Mathf.Clamp(this.dayTime / this.timePerDay * this.incomeBarMaxLength, 0f, this.incomeBarMaxLength);
-		this.incomeBar0.transform.localScale = new Vector3(this.incomeBar0.transform.localScale.x, num, this.incomeBar0.transform.localScale.z);
+		float barLength = Mathf.Clamp(this.dayTime / this.timePerDay * this.incomeBarMaxLength, 0f, this.incomeBarMaxLength);
+		this.incomeBar0.transform.localScale = new Vector3(this.incomeBar0.transform.localScale.x, barLength, this.incomeBar0.transform.localScale.z);
 		// The end cap moves along X by the fill amount, so it follows the bar as it grows.
-		this.incomeBar1.transform.localPosition = new Vector3(num + this.incomeBar0.transform.localPosition.x, this.incomeBar1.transform.localPosition.y, this.incomeBar1.transform.localPosition.z);
+		this.incomeBar1.transform.localPosition = new Vector3(barLength + this.incomeBar0.transform.localPosition.x, this.incomeBar1.transform.localPosition.y, this.incomeBar1.transform.localPosition.z);
 	}
 
 	public void OnLevelDone() {

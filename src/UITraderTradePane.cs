@@ -12,9 +12,7 @@ public class UITraderTradePane : UnityEngine.MonoBehaviour {
     public OBLEVIOText textTradeTo;
     public OBLEVIOText textTradeFor;
     public void initialize(traderJobs jobScript) {
-        string text = jobScript.tradeForResourceType.ToString();
-        string text2 = jobScript.tradeForAmount.ToString();
-        string jobSpecial = text + " " + text2;
+        string jobSpecial = jobScript.tradeForResourceType.ToString() + " " + jobScript.tradeForAmount.ToString();
         this.tradeUIBtn.buttonHover.infoElements[0].resourceType = jobScript.tradeForResourceType;
         // The extra job data is set before setJobInfo, which reads it.
         this.tradeUIBtn.setAdditionalJobData(jobSpecial);

@@ -37,9 +37,7 @@ public class Worker : OBLEVIOAgent {
 			return;
 		}
 		// The integer Range excludes its upper bound, so this picks 0 or 1.
-		int num = UnityEngine.Random.Range(0, 2);
-		int num2 = num;
-		switch (num2) {
+		switch (UnityEngine.Random.Range(0, 2)) {
 			case 0:
 				this.setHammerAnim();
 				break;
@@ -107,25 +105,25 @@ public class Worker : OBLEVIOAgent {
 	}
 
 	public void setScareAnim() {
-		OBLEVIOAnimatedSprite obleVioAnimatedSprite = null;
+		OBLEVIOAnimatedSprite animation = null;
 		switch (this.destinationPoint.jobSide) {
 			case AgentJobSide.bottom:
-				obleVioAnimatedSprite = this.animScareU;
+				animation = this.animScareU;
 				break;
 			case AgentJobSide.left:
-				obleVioAnimatedSprite = this.animScareR;
+				animation = this.animScareR;
 				break;
 			case AgentJobSide.right:
-				obleVioAnimatedSprite = this.animScareL;
+				animation = this.animScareL;
 				break;
 			case AgentJobSide.top:
-				obleVioAnimatedSprite = this.animScareD;
+				animation = this.animScareD;
 				break;
 		}
 		// Any frame can be chosen here. An unmatched jobSide leaves the sprite null, and the
 		// frame-count call then throws.
-		int frame = UnityEngine.Random.Range(0, obleVioAnimatedSprite.getFrameCount());
-		this.setBasicAnim(obleVioAnimatedSprite, frame);
+		int frame = UnityEngine.Random.Range(0, animation.getFrameCount());
+		this.setBasicAnim(animation, frame);
 	}
 
 	public void setShootAnim() {
@@ -167,40 +165,40 @@ public class Worker : OBLEVIOAgent {
 	/// Every side uses the same U sprite.
 	/// </summary>
 	public void setDropSeedsAnim() {
-		OBLEVIOAnimatedSprite obleVioAnimatedSprite = null;
+		OBLEVIOAnimatedSprite animation = null;
 		switch (this.destinationPoint.jobSide) {
 			case AgentJobSide.bottom:
-				obleVioAnimatedSprite = this.animDropSeedsU;
+				animation = this.animDropSeedsU;
 				break;
 			case AgentJobSide.left:
-				obleVioAnimatedSprite = this.animDropSeedsU;
+				animation = this.animDropSeedsU;
 				break;
 			case AgentJobSide.right:
-				obleVioAnimatedSprite = this.animDropSeedsU;
+				animation = this.animDropSeedsU;
 				break;
 			case AgentJobSide.top:
-				obleVioAnimatedSprite = this.animDropSeedsU;
+				animation = this.animDropSeedsU;
 				break;
 		}
-		this.setBasicAnim(obleVioAnimatedSprite, 0);
+		this.setBasicAnim(animation, 0);
 	}
 
 	public void setPickUpSeedsAnim() {
-		OBLEVIOAnimatedSprite obleVioAnimatedSprite = null;
+		OBLEVIOAnimatedSprite animation = null;
 		switch (this.destinationPoint.jobSide) {
 			case AgentJobSide.bottom:
-				obleVioAnimatedSprite = this.animPickUpSeedsU;
+				animation = this.animPickUpSeedsU;
 				break;
 			case AgentJobSide.left:
-				obleVioAnimatedSprite = this.animPickUpSeedsU;
+				animation = this.animPickUpSeedsU;
 				break;
 			case AgentJobSide.right:
-				obleVioAnimatedSprite = this.animPickUpSeedsU;
+				animation = this.animPickUpSeedsU;
 				break;
 			case AgentJobSide.top:
-				obleVioAnimatedSprite = this.animPickUpSeedsU;
+				animation = this.animPickUpSeedsU;
 				break;
 		}
-		this.setBasicAnim(obleVioAnimatedSprite, 0);
+		this.setBasicAnim(animation, 0);
 	}
 }
