@@ -2478,17 +2478,17 @@ public class UISelectManager : MonoBehaviour
 	public void OnBtnSupplies(UILevelBtnJobInfo jobinfo)
 	{
 		//reserve the job points, release them again if the job was refused
-		JobPrefab osf = selectedPlot.getJobPrefabScript();
+		JobPrefab factoryScript = selectedPlot.getJobPrefabScript();
 		// The factory's first two job points are marked occupied before the request and freed only
 		// when the request is refused. On success they stay occupied for the job.
-		osf.jobTransforms[0].jobPoints[0].isOccupied = true;
-		osf.jobTransforms[0].jobPoints[1].isOccupied = true;
+		factoryScript.jobTransforms[0].jobPoints[0].isOccupied = true;
+		factoryScript.jobTransforms[0].jobPoints[1].isOccupied = true;
 		bool jobdone = processBtnJobRequest(jobinfo.jobName, jobinfo.additionalJobData, suppliesProgPane);
 		
 		if (!jobdone)
 		{
-			osf.jobTransforms[0].jobPoints[0].isOccupied = false;
-			osf.jobTransforms[0].jobPoints[1].isOccupied = false;
+			factoryScript.jobTransforms[0].jobPoints[0].isOccupied = false;
+			factoryScript.jobTransforms[0].jobPoints[1].isOccupied = false;
 		}
 	}
 	public void OnBtnSeeds(UILevelBtnJobInfo jobinfo)

@@ -23,7 +23,7 @@ public class UISelectStats : UnityEngine.MonoBehaviour {
         this.levelManager = Global.levelManager;
     }
     public void hidePane() {
-        base.transform.position = this.inactivePos;
+        this.transform.position = this.inactivePos;
     }
     public void updatePane(Plot selectedPlot) {
         // A null plot leaves the pane exactly where it is; it does not hide it. Call hidePane for
@@ -31,7 +31,7 @@ public class UISelectStats : UnityEngine.MonoBehaviour {
         if (selectedPlot == null) {
             return;
         }
-        base.transform.position = this.activePos;
+        this.transform.position = this.activePos;
         // The later rows read which rows are shown to pick their slot.
         bool incomeShown = false;
         bool ecoShown = false;

@@ -361,7 +361,7 @@ public class mineJobs : JobPrefab
 			// One bag per worker at the mine, spaced 0.13 s apart, so 3 workers drop at 0, 0.13
 			// and 0.26 s.
 			for (int i=0; i<agentsAtMineCount; i++) {
-				base.Invoke("dropMoneyBag", (i*0.13f));
+				Invoke("dropMoneyBag", (i*0.13f));
 			}
 		}
 	}
