@@ -10,10 +10,6 @@ public class ArtGalleryCtrl : MonoBehaviour
 	
 	private int activePageIndex = -1;
 	
-	public ArtGalleryCtrl()
-	{
-	}
-	
 	private void OnNewSceneLoaded()
 	{
 		int profIndex = Global.profileManager.getActiveProfileIndex();

@@ -4,10 +4,6 @@ public class BetaFunctions : MonoBehaviour
 {
     public AudioClip musicClip;
     
-    public BetaFunctions()
-    {
-    }
-    
     private void OnNewSceneLoaded()
     {
 		// The stop fades out over one second, and the beta clip is then started with the same

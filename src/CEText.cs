@@ -7,10 +7,6 @@ public class CEText : MonoBehaviour
 	public Texture textFR;
 	public Texture textJP;
 	
-	public CEText()
-	{
-	}
-	
 	private void Start()
 	{
 		// Outside CE mode the whole object is hidden. In CE mode a language with no case here

@@ -6,10 +6,6 @@ public class ChallengesCtrl : MonoBehaviour
 	public GameObject lockedObj;
 	public GameObject levelLockHover;
 	
-	public ChallengesCtrl()
-	{
-	}
-	
 	private void OnNewSceneLoaded()
 	{
 		int profIndex = Global.profileManager.getActiveProfileIndex();

@@ -2,10 +2,6 @@ using UnityEngine;
 
 public class ExtrasCtrl : MonoBehaviour
 {
-	public ExtrasCtrl()
-	{
-	}
-	
 	private void openMainMenu()
 	{
 		Global.mainCtrl.openMainMenu();

@@ -27,10 +27,6 @@ public class LevelBtnChallenge : MonoBehaviour
 	public AudioClip sfx_d;
 	public AudioClip sfx_h;
 	
-	public LevelBtnChallenge()
-	{
-	}
-	
 	private void Start()
 	{
 		audioEffect = (OBLEVIOAudioTransmitter)GetComponent(typeof(OBLEVIOAudioTransmitter));

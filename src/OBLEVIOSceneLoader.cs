@@ -100,9 +100,9 @@ public class OBLEVIOSceneLoader : MonoBehaviour
 	{
 		// "none" in slot 0 is the marker for no extra scenes; loadSceneWork checks only that slot, or
 		// an empty array.
-		string[] nullArr = new string[1];
-		nullArr[0] = "none";
-		loadSceneWork(sceneName, nullArr, showLoadScreen, clickToContinue, showLoadBar, true);
+		string[] noAdditiveScenes = new string[1];
+		noAdditiveScenes[0] = "none";
+		loadSceneWork(sceneName, noAdditiveScenes, showLoadScreen, clickToContinue, showLoadBar, true);
 	}
 	public void loadScene(string sceneName, string[] additiveScenes, bool showLoadScreen, bool clickToContinue, bool showLoadBar)
 	{
@@ -110,9 +110,9 @@ public class OBLEVIOSceneLoader : MonoBehaviour
 	}
 	public void loadScene(string sceneName, bool showLoadScreen, bool clickToContinue, bool showLoadBar)
 	{
-		string[] nullArr = new string[1];
-		nullArr[0] = "none";
-		loadSceneWork(sceneName, nullArr, showLoadScreen, clickToContinue, showLoadBar, false);
+		string[] noAdditiveScenes = new string[1];
+		noAdditiveScenes[0] = "none";
+		loadSceneWork(sceneName, noAdditiveScenes, showLoadScreen, clickToContinue, showLoadBar, false);
 	}
 	private void loadSceneWork(string sceneName, string[] additiveScenes, bool showLoadScreen, bool clickToContinue, bool showLoadBar, bool loadAdditive)
 	{
