@@ -40,10 +40,10 @@ public class RemoveAllComponentsOfType : MonoBehaviour {
 		
 		//check if we should remove the audio source
 		if(removeAudioSource){
-			Component[] scripts= this.GetComponentsInChildren	<AudioSource>();
-			for(int i=0;i<scripts.Length;i++){
-				if(scripts[i]!=this){
-					DestroyImmediate(scripts[i]);
+			Component[] audioSources= this.GetComponentsInChildren	<AudioSource>();
+			for(int i=0;i<audioSources.Length;i++){
+				if(audioSources[i]!=this){
+					DestroyImmediate(audioSources[i]);
 				}
 			}
 			//set bool to avoid recursive removal calls
