@@ -16,7 +16,7 @@ public class PuzzleGlow : MonoBehaviour
 	private void OnNewSceneLoaded(){
 		// Alpha moves one percent per step, so a full fade in or out takes fadeTime, 1.5 seconds
 		// each way.
-		timeIncrement = fadeTime / (float) 100;
+		timeIncrement = fadeTime / 100f;
 	}
 	
 	private void OnScenePause(bool state){
