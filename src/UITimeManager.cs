@@ -91,9 +91,9 @@ public class UITimeManager : MonoBehaviour {
 				if (medalEffect != null) {
 					medalEffect.Play();
 				}
-				// The medal type steps down and is clamped at 0. Steps past bronze depend on the
+				// The medal type steps down and stops at none. Steps past bronze depend on the
 				// timeMedalType values and getTargetDay.
-				this.targetMedalType = (timeMedalType)(Mathf.Clamp((int)this.targetMedalType - 1, 0, 3));
+				this.targetMedalType = (timeMedalType)(Mathf.Clamp((int)this.targetMedalType - 1, (int)timeMedalType.none, (int)timeMedalType.gold));
 				this.setTargetDay(this.targetMedalType);
 			}
 		}
