@@ -54,20 +54,20 @@ public class LevelBtnChallenge : MonoBehaviour
 			switch(timeData)
 			{
 				// The cases have no break-through, so each case enables its lower medals itself.
-				case 3:
+				case (int)timeMedalType.gold:
 					medalGold.enabled = true;
 					medalSilver.enabled = true;
 					medalBronze.enabled = true;
 					borderGold.enabled = true;
 					borderRed.enabled = false;
 					break;
-				case 2:
+				case (int)timeMedalType.silver:
 					medalSilver.enabled = true;
 					medalBronze.enabled = true;
 					borderSilver.enabled = true;
 					borderRed.enabled = false;
 					break;
-				case 1:
+				case (int)timeMedalType.bronze:
 					medalBronze.enabled = true;
 					borderBronze.enabled = true;
 					borderRed.enabled = false;

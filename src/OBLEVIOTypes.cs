@@ -301,7 +301,7 @@ using System;
 	}
 #endregion
 	
-#region xOy
+#region move direction defs
 	/// <summary>
 	/// The agent move direction is used to determine how an agent will 
 	/// animation depending on the x or y out put of the agent.

@@ -91,15 +91,15 @@ public class TrophyManager : MonoBehaviour
         // An empty time array leaves all three true.
         for (int i = 0; i < timeData.Length; i++)
         {
-            if (timeData[i] < 1)
+            if (timeData[i] < (int)timeMedalType.bronze)
             {
                 bronzeAch = false;
             }
-            if (timeData[i] < 2)
+            if (timeData[i] < (int)timeMedalType.silver)
             {
                 silverAch = false;
             }
-            if (timeData[i] < 3)
+            if (timeData[i] < (int)timeMedalType.gold)
             {
                 goldAch = false;
             }
@@ -171,11 +171,11 @@ public class TrophyManager : MonoBehaviour
         int profileIndex = profileManager.getActiveProfileIndex();
         int[] secretTimeData = profileManager.getDataInt("secretLevelsTimeData", profileIndex);
 
-        // Every secret level needs a time score of at least 3; an empty array counts as complete.
+        // Every secret level needs a gold time score; an empty array counts as complete.
         bool completedSecretsAll = true;
         for (int i = 0; i < secretTimeData.Length; i++)
         {
-            if (secretTimeData[i] < 3)
+            if (secretTimeData[i] < (int)timeMedalType.gold)
             {
                 completedSecretsAll = false;
                 break;
