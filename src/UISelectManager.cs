@@ -2483,9 +2483,9 @@ public class UISelectManager : MonoBehaviour
 		// when the request is refused. On success they stay occupied for the job.
 		factoryScript.jobTransforms[0].jobPoints[0].isOccupied = true;
 		factoryScript.jobTransforms[0].jobPoints[1].isOccupied = true;
-		bool jobdone = processBtnJobRequest(jobinfo.jobName, jobinfo.additionalJobData, suppliesProgPane);
+		bool jobAccepted = processBtnJobRequest(jobinfo.jobName, jobinfo.additionalJobData, suppliesProgPane);
 		
-		if (!jobdone)
+		if (!jobAccepted)
 		{
 			factoryScript.jobTransforms[0].jobPoints[0].isOccupied = false;
 			factoryScript.jobTransforms[0].jobPoints[1].isOccupied = false;
@@ -2494,16 +2494,16 @@ public class UISelectManager : MonoBehaviour
 	public void OnBtnSeeds(UILevelBtnJobInfo jobinfo)
 	{
 		//reserve the job points, release them again if the job was refused
-		JobPrefab osf = selectedPlot.getJobPrefabScript();
+		JobPrefab greenhouseScript = selectedPlot.getJobPrefabScript();
 		// This is the same reservation as for supplies, on the greenhouse's first two job points.
-		osf.jobTransforms[0].jobPoints[0].isOccupied = true;
-		osf.jobTransforms[0].jobPoints[1].isOccupied = true;
-		bool jobdone = processBtnJobRequest(jobinfo.jobName, jobinfo.additionalJobData, seedsProgPane);
+		greenhouseScript.jobTransforms[0].jobPoints[0].isOccupied = true;
+		greenhouseScript.jobTransforms[0].jobPoints[1].isOccupied = true;
+		bool jobAccepted = processBtnJobRequest(jobinfo.jobName, jobinfo.additionalJobData, seedsProgPane);
 		
-		if (!jobdone)
+		if (!jobAccepted)
 		{
-			osf.jobTransforms[0].jobPoints[0].isOccupied = false;
-			osf.jobTransforms[0].jobPoints[1].isOccupied = false;
+			greenhouseScript.jobTransforms[0].jobPoints[0].isOccupied = false;
+			greenhouseScript.jobTransforms[0].jobPoints[1].isOccupied = false;
 		}
 	}
 	public void OnBtnHost(UILevelBtnJobInfo jobinfo)
